@@ -104,6 +104,7 @@ namespace BumbleGame
         public static EMenuState MenuState = EMenuState.eBase;
 
         public enum EDayCycle { eDay, eNight, eNumDayCycles };
+        public static class EMaxRainbowProgress { public const int Complete = 6; }
         public static EDayCycle DayCycle = EDayCycle.eDay;
 
         public static EMapLocations CurrentMapLocation = EMapLocations.eAmy;

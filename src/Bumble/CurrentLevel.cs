@@ -16,6 +16,7 @@ namespace BumbleGame
         eBob,
         eAndrea,
         eNumMapLocations,
+        eLorlabex = eAmy, eSeldenor = eGreg, eVallario = eBrent, eZalvazo = eAndrea,
     }
 
     public struct FlowerTotals

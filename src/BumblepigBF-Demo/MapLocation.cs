@@ -10,6 +10,7 @@ namespace BumbleGame
     public class MapLocation
     {
         public const int knNumMapLevels = 3;
+        public enum EMapCycleType { eDay, eNight, eNumberOfMapCycleTypes };
 
         public Rectangle CollisionBox;
         public String sGardenName;
@@ -39,6 +40,11 @@ namespace BumbleGame
                 }
             }
         }
+    }
+
+    public class GameLevels
+    {
+        public enum ELevels { eEasy, eMedium, eHard, eNumberOfLevels };
     }
 
     public class MapLevel

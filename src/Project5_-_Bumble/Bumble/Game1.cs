@@ -428,6 +428,7 @@ namespace BumbleGame
 			emitterLeftConstant = new Emitter(500);
 			emitterRightConstant = new Emitter(500);
 			system = new ParticleSystem(this);
+			Components.Add(system);
 
 			fPollenBallScaleFactorPersistent = 0.0005f;
 			fPollenBallScaleFactorTriggered = 0.003f;

@@ -1,0 +1,19 @@
+using System;
+
+namespace BumbleGame
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            using (Game1 game = new Game1())
+            {
+                StandInPad.Attach(game);
+                game.Run();
+            }
+        }
+    }
+}
