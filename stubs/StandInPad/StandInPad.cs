@@ -1,6 +1,6 @@
 // Stand-in for an Xbox 360 controller (this machine has none). An SDL virtual game controller
 // (libSDL2 2.26, the SDL that MonoGame DesktopGL runs on) is attached after the game's SDL start
-// and its buttons, triggers and left stick are set every frame from keys the game itself does not read:
+// and its buttons, triggers and left stick are set, as keys go down and up, from keys the game itself does not read:
 //   J = A          K = B          L = Y          Space = Start
 //   D = LeftShoulder              F = RightShoulder
 //   C = LeftTrigger               V = RightTrigger
@@ -35,6 +35,7 @@ namespace BumbleGame
         [DllImport(SDL)] static extern IntPtr SDL_JoystickOpen(int index);
         [DllImport(SDL)] static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int button, byte value);
         [DllImport(SDL)] static extern int SDL_JoystickSetVirtualAxis(IntPtr joystick, int axis, short value);
+        [DllImport(SDL)] static extern void SDL_JoystickUpdate();
 
         // SDL button numbers: A 0, B 1, Y 3, Start 6, LeftShoulder 9, RightShoulder 10
         static readonly Keys[] buttonKeys = { Keys.J, Keys.K, Keys.None, Keys.L, Keys.None, Keys.None, Keys.Space,
@@ -70,11 +71,15 @@ namespace BumbleGame
                 "leftstick:b7,rightstick:b8,leftshoulder:b9,rightshoulder:b10,dpup:b11,dpdown:b12,dpleft:b13," +
                 "dpright:b14,leftx:a0,lefty:a1,rightx:a2,righty:a3,lefttrigger:+a4,righttrigger:+a5,");
             joystick = SDL_JoystickOpen(index);
+            // follow the keys as they go down and up, before the game reads its input for the frame,
+            // so that a key and the pad change in the same frame (a menu moves once, not twice)
+            Game.Window.KeyDown += delegate { SetFromKeys(); };
+            Game.Window.KeyUp += delegate { SetFromKeys(); };
 
             base.Initialize();
         }
 
-        public override void Update(GameTime gameTime)
+        void SetFromKeys()
         {
             KeyboardState keys = Keyboard.GetState();
             for (int i = 0; i < buttonKeys.Length; i++)
@@ -86,8 +91,7 @@ namespace BumbleGame
             SDL_JoystickSetVirtualAxis(joystick, 1, Axis(keys, Keys.Up, Keys.Down));
             SDL_JoystickSetVirtualAxis(joystick, 4, (short)(keys.IsKeyDown(Keys.C) ? 32767 : 0));
             SDL_JoystickSetVirtualAxis(joystick, 5, (short)(keys.IsKeyDown(Keys.V) ? 32767 : 0));
-
-            base.Update(gameTime);
+            SDL_JoystickUpdate();
         }
 
         static short Axis(KeyboardState keys, Keys minus, Keys plus)

@@ -49,17 +49,23 @@ namespace BumbleGame.Tests
             }
         }
 
-        /// <summary>Holds the key for two frames and lets it go for two (the stand-in pad is one frame behind).</summary>
+        /// <summary>Holds the key for two frames and lets it go for two.</summary>
         public void Press(Keys key)
         {
-            keys.Add(key);
+            Hold(key);
             Frames(2);
-            keys.Remove(key);
+            Release(key);
             Frames(2);
         }
 
-        public void Hold(Keys key) { keys.Add(key); }
-        public void Release(Keys key) { keys.Remove(key); }
+        // as the platform does for a key event: the keyboard state, then the window's key event
+        public void Hold(Keys key) { keys.Add(key); KeyEvent("OnKeyDown", key); }
+        public void Release(Keys key) { keys.Remove(key); KeyEvent("OnKeyUp", key); }
+
+        void KeyEvent(string name, Keys key)
+        {
+            typeof(GameWindow).GetMethod(name, All).Invoke(Game.Window, new object[] { new InputKeyEventArgs(key) });
+        }
 
         public T Get<T>(string field)
         {
@@ -122,7 +128,6 @@ namespace BumbleGame.Tests
 
         public void Dispose()
         {
-            Game.Dispose();
         }
     }
 }
