@@ -126,6 +126,8 @@ namespace BumbleGame.Tests
             Set("saveData", save);
         }
 
+        // The game is left open: once a game is disposed, MonoGame's OpenAL sound does not start again in
+        // the same process, and the next test class's game would fail to load its sounds.
         public void Dispose()
         {
         }
