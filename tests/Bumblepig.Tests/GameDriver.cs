@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -126,10 +127,14 @@ namespace BumbleGame.Tests
             Set("saveData", save);
         }
 
+        [DllImport("libSDL2-2.0.so.0")] static extern int SDL_JoystickDetachVirtual(int deviceIndex);
+
         // The game is left open: once a game is disposed, MonoGame's OpenAL sound does not start again in
-        // the same process, and the next test class's game would fail to load its sounds.
+        // the same process, and the next test class's game would fail to load its sounds. Its stand-in pad
+        // goes, so that the next game's pad is the first one again.
         public void Dispose()
         {
+            SDL_JoystickDetachVirtual(0);
         }
     }
 }
