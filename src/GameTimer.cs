@@ -3,13 +3,15 @@ using System;
 namespace BumbleGame
 {
     /// <summary>
-    /// Counts down from Duration (milliseconds) to zero; a timer that has reached zero is done.
+    /// Counts down from Duration (milliseconds) to zero; a timer is done on the update after the one
+    /// that brought it to zero, so its callers see Remaining 0 once.
     /// Setting Duration starts the count again, Reset() restarts it with the same Duration.
     /// </summary>
     public class GameTimer
     {
         private int duration;
         public float Remaining;
+        private bool wasZero = true;
 
         public int Duration
         {
@@ -19,7 +21,7 @@ namespace BumbleGame
 
         public bool IsDone
         {
-            get { return Remaining <= 0; }
+            get { return wasZero && Remaining <= 0; }
         }
 
         public void Reset()
@@ -29,6 +31,7 @@ namespace BumbleGame
 
         public void Update(float elapsed)
         {
+            wasZero = Remaining <= 0;
             Remaining = Math.Max(0, Remaining - elapsed * 1000.0f);
         }
     }

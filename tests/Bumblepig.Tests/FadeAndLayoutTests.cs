@@ -31,10 +31,11 @@ namespace BumbleGame.Tests
         tagScreenFade Fade { get { return driver.Get<tagScreenFade>("ScreenFade"); } }
 
         [Fact]
-        public void StartingALevelFadesOutForOneSecondThenSwitchesAndFadesInForOneSecond()
+        public void StartingALevelFadesOutForOneSecondThenSwitchesAndFadesInForOneSecondToTheSameMusicVolume()
         {
             driver.GoToTown();
             driver.SkipTutorials();
+            driver.Set("musicVolume", 0.7f);   // the player's setting, three steps down
             var watch = new Watch(driver.Game, () => Fade.Fade, () => driver.State != GameState.Town,
                 () => driver.State != GameState.Town && !Fade.Fade);
             driver.Game.Components.Add(watch);
@@ -54,6 +55,7 @@ namespace BumbleGame.Tests
             Assert.Equal(GameState.Game, driver.State);
             Assert.InRange(watch.At[1] - watch.At[0], 59, 62);   // still in the town until the second is over
             Assert.InRange(watch.At[2] - watch.At[1], 59, 62);   // then a second of fading in
+            Assert.Equal(0.7f, driver.Get<float>("musicVolume"));   // the music comes back to where it was
         }
 
         static readonly string[] Layouts = Enumerable.Range(1, 5)
