@@ -72,7 +72,9 @@ namespace BumbleGame.Tests
             driver.StartLevel(0, 0);
             int level = driver.Get<int>("gameLevel");
 
-            // what the level file's end mark ('?') sets; the level then plays its end and fades to the results
+            // three blue flowers pollinated, then what the level file's end mark ('?') sets; the level then plays
+            // its end and fades to the results
+            Game1.flowerTotals.blue = 3;
             Game1.TestLevel.endsequence = true;
             driver.Until(() => driver.State == GameState.Results, 20, "the results");
             Results results = driver.Get<Results>("resultsScreen");
@@ -83,6 +85,7 @@ namespace BumbleGame.Tests
                 && !driver.Get<tagScreenFade>("ScreenFade").Fade, 10, "the level again");
             Assert.Equal(level, driver.Get<int>("gameLevel"));
             Assert.False(Game1.TestLevel.endsequence);
+            Assert.Equal(0, Game1.flowerTotals.blue);   // the new play counts only its own flowers
         }
     }
 }

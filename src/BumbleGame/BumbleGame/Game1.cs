@@ -149,6 +149,7 @@ namespace BumbleGame
                         fHiScoreTimer = 0.0f;
                         Bumblepig.floatcoins = 0.0f;
                         Bumblepig.SetCoins(0);
+                        flowerTotals = new FlowerTotals();
 
                         switch (TownBackground.CurrentMapLocation)
                         {
