@@ -95,7 +95,7 @@ namespace BumbleGame
                         int j2 = 0;
                         for (int j = 0; j < TestLevel.BugList.Count; j++)
                         {
-                            if (TestLevel.BugList[j].isFireFly)
+                            if ((TestLevel.BugList[j].isFireFly) && (TestLevel.BugList[j].fireflyButt.SpritePosition != Vector2.Zero))
                             {
                                 preBugRec.X = (int)TestLevel.BugList[j].fireflyButt.SpritePosition.X - 100;
                                 preBugRec.Y = (int)TestLevel.BugList[j].fireflyButt.SpritePosition.Y - 100;

@@ -619,6 +619,8 @@ namespace BumbleGame
                 {
                     GoodJobPrompt.DrawFrame(batch);
                 }
+                else
+                    GoodJobPromptNight.DrawFrame(batch);
             }
             if (ScaleUpTimerBox2.IsDone)
             {
