@@ -31,7 +31,7 @@ namespace BumbleGame
             thisUpperRight = new Vector2(0, 0);
             thisLowerLeft = new Vector2(0, 0);
         }
-        public bool Intersects(HitBox2D otherHitBox) //Take another hitbox and test it against this one. Returns true if any corner of one box is contained in the other.
+        public bool Intersects(HitBox2D otherHitBox) //Take another hitbox and test it against this one. Returns true if the two boxes overlap.
         {
             otherUpperRight.X = otherHitBox.Max.X; //Get the other verts of the 2d box formed.
             otherUpperRight.Y = otherHitBox.Min.Y;
@@ -43,9 +43,9 @@ namespace BumbleGame
             thisLowerLeft.X = Min.X;
             thisLowerLeft.Y = Max.Y;
 
-            if (this.Contains(otherHitBox.Min) || this.Contains(otherUpperRight) || this.Contains(otherLowerLeft) || this.Contains(otherHitBox.Max) ||
-                otherHitBox.Contains(this.Min) || otherHitBox.Contains(thisUpperRight) || otherHitBox.Contains(thisLowerLeft) || otherHitBox.Contains(this.Max))
-                return true; //If any corner is contained inside the other box
+            if (this.Min.X < otherHitBox.Max.X && otherHitBox.Min.X < this.Max.X &&
+                this.Min.Y < otherHitBox.Max.Y && otherHitBox.Min.Y < this.Max.Y)
+                return true; //If each box starts before the other one ends, across and down
             else
                 return false;
         }

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
+using MercuryParticleEngine;
+using MercuryParticleEngine.Modifiers;
 using Xunit;
 
 namespace BumbleGame.Tests
@@ -96,6 +98,18 @@ namespace BumbleGame.Tests
         }
 
         [Fact]
+        public void AnOpacityModifierFadesItsParticleFromOpaqueToClear()
+        {
+            Opacity3Modifier fade = new Opacity3Modifier(1f, 0.5f, 0.5f, 0f, 3);
+            Particle particle = new Particle();
+            fade.UpdateParticle(new GameTime(), particle);
+            Assert.Equal(255, particle.Opacity);
+            particle.Age = 0.5f;
+            fade.UpdateParticle(new GameTime(), particle);
+            Assert.Equal(127, particle.Opacity);
+        }
+
+        [Fact]
         public void ThePollinatedFlowersCoinGoesIntoTheWalletAndTheHud()
         {
             Bumblepig pig = InLevel.Start(d);
@@ -118,6 +132,15 @@ namespace BumbleGame.Tests
     {
         readonly GameDriver d;
         public BugTests(GameDriver driver) { d = driver; }
+
+        [Fact]
+        public void BoxesMeetWhenTheyOverlapThoughNoCornerOfOneIsInsideTheOther()
+        {
+            HitBox2D box = new HitBox2D(new Vector2(0, 0), new Vector2(10, 10));
+            Assert.True(box.Intersects(new HitBox2D(new Vector2(0, 0), new Vector2(10, 10))));   // the same box
+            Assert.True(box.Intersects(new HitBox2D(new Vector2(-5, 3), new Vector2(15, 7))));   // crossing it
+            Assert.False(box.Intersects(new HitBox2D(new Vector2(10, 0), new Vector2(20, 10)))); // only touching it
+        }
 
         [Fact]
         public void ABugHurtsThePigOnceThenAgainWhenItsSafeTimeRunsOut()

@@ -61,7 +61,7 @@ namespace MercuryParticleEngine.Modifiers
         public override void UpdateParticle(
             GameTime time, Particle spawn)
         {
-            spawn.Opacity = (byte)_curve.Evaluate(spawn.Age);
+            spawn.Opacity = (byte)(_curve.Evaluate(spawn.Age) * 255);
         }
     }
     #endregion
