@@ -16,7 +16,6 @@ namespace BumbleGame
         eBob,
         eAndrea,
         eNumMapLocations,
-        eLorlabex = eAmy, eSeldenor = eGreg, eVallario = eBrent, eZalvazo = eAndrea,
     }
 
     public struct FlowerTotals

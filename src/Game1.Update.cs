@@ -153,7 +153,7 @@ namespace BumbleGame
 
                         switch (TownBackground.CurrentMapLocation)
                         {
-                            case EMapLocations.eLorlabex:
+                            case EMapLocations.eAmy:
                                 levelTextures.blueFlowerFemale = "Images/Flowers/flower_blue01";
                                 levelTextures.blueFlowerMale = "Images/Flowers/flowerm_blue01";
                                 levelTextures.blueFlowerPollenatedBlue = "Images/Flowers/flower_blue01_polblue";
@@ -250,7 +250,7 @@ namespace BumbleGame
                                         break;
                                 }
                                 break;
-                            case EMapLocations.eSeldenor:
+                            case EMapLocations.eGreg:
                                 levelTextures.blueFlowerFemale = "Images/Flowers/flower_blue02";
                                 levelTextures.blueFlowerMale = "Images/Flowers/flowerm_blue02";
                                 levelTextures.blueFlowerPollenatedBlue = "Images/Flowers/flower_blue02_polblue";
@@ -348,7 +348,7 @@ namespace BumbleGame
                                         break;
                                 }
                                 break;
-                            case EMapLocations.eVallario:
+                            case EMapLocations.eBrent:
                                 levelTextures.blueFlowerFemale = "Images/Flowers/flower_blue03";
                                 levelTextures.blueFlowerMale = "Images/Flowers/flowerm_blue03";
                                 levelTextures.blueFlowerPollenatedBlue = "Images/Flowers/flower_blue03_polblue";
@@ -542,7 +542,7 @@ namespace BumbleGame
                                         break;
                                 }
                                 break;
-                            case EMapLocations.eZalvazo:
+                            case EMapLocations.eAndrea:
                                 levelTextures.blueFlowerFemale = "Images/Flowers/flower_blue05";
                                 levelTextures.blueFlowerMale = "Images/Flowers/flowerm_blue05";
                                 levelTextures.blueFlowerPollenatedBlue = "Images/Flowers/flower_blue05_polblue";
@@ -687,21 +687,21 @@ namespace BumbleGame
                         //Stop music and start appropriate music (based on time of day)
                         musicCue.Stop(AudioStopOptions.Immediate);
 
-                        if (TownBackground.CurrentMapLocation == EMapLocations.eLorlabex)
+                        if (TownBackground.CurrentMapLocation == EMapLocations.eAmy)
                         {
                             if (TownBackground.DayCycle == TownBackground.EDayCycle.eDay)
                                 musicCue = musicBank.GetCue("BumbleDay1");
                             else
                                 musicCue = musicBank.GetCue("BumbleNight1");
                         }
-                        if (TownBackground.CurrentMapLocation == EMapLocations.eSeldenor)
+                        if (TownBackground.CurrentMapLocation == EMapLocations.eGreg)
                         {
                             if (TownBackground.DayCycle == TownBackground.EDayCycle.eDay)
                                 musicCue = musicBank.GetCue("BumbleDusk1");
                             else
                                 musicCue = musicBank.GetCue("BumbleNight1");
                         }
-                        if (TownBackground.CurrentMapLocation == EMapLocations.eVallario)
+                        if (TownBackground.CurrentMapLocation == EMapLocations.eBrent)
                         {
                             if (TownBackground.DayCycle == TownBackground.EDayCycle.eDay)
                                 musicCue = musicBank.GetCue("Music_ScienceGarden");
@@ -715,7 +715,7 @@ namespace BumbleGame
                             else
                                 musicCue = musicBank.GetCue("BumbleNight1");
                         }
-                        if (TownBackground.CurrentMapLocation == EMapLocations.eZalvazo)
+                        if (TownBackground.CurrentMapLocation == EMapLocations.eAndrea)
                         {
                             if (TownBackground.DayCycle == TownBackground.EDayCycle.eDay)
                                 musicCue = musicBank.GetCue("Music_DesertGarden");
