@@ -62,9 +62,7 @@ namespace BumbleGame
         {
             //scale and draw the cycling animated texture within the determined time of day
             //decide which texture to manipulate depening on the time
-            int nCurrentList = (int)TownBackground.DayCycle;
-
-            m_lanmtexCycleBG[nCurrentList].DrawFrame(batch);
+            m_lanmtexCycleBG[(int)TownBackground.DayCycle].DrawFrame(batch);
         }
     }
 }

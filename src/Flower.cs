@@ -334,7 +334,7 @@ namespace BumbleGame
         }
 
         /// <summary>Update the female flower (also update the coins)</summary>        
-        public void UpdateFlower(float scrollY, float elapsed, List<Vector2> tempListLeft, List<Vector2> tempListRight, SoundBank sfxBank, Bumblepig bumblepig, int pollenColorRight, int pollenColorLeft, ref int nStreakCount, ref bool justPollenated, int nConfidenceMode, ref int nLastPollenCloudColor, ref FlowerTotals totalFlowers, List<Bug> bugList)
+        public void UpdateFlower(float scrollY, float elapsed, List<Vector2> leftParticlePositions, List<Vector2> rightParticlePositions, SoundBank sfxBank, Bumblepig bumblepig, int pollenColorRight, int pollenColorLeft, ref int nStreakCount, ref bool justPollenated, int nConfidenceMode, ref int nLastPollenCloudColor, ref FlowerTotals totalFlowers, List<Bug> bugList)
         {
             BigHitBox.Min.X = flower.SpritePosition.X - flower.aTexture.Width / flower.framesWide / 8;
             BigHitBox.Min.Y = flower.SpritePosition.Y - flower.aTexture.Height / flower.framesTall / 8;
@@ -375,9 +375,9 @@ namespace BumbleGame
                 plusTwentyfive.SpritePosition.Y = flower.SpritePosition.Y + 30;
 
                 //check if right bee hit flower hitbox (but only check points on the list)
-                for (int i = 0; i < tempListRight.Count; i++)
+                for (int i = 0; i < rightParticlePositions.Count; i++)
                 {
-                    if (flower.HitBox2.Contains(tempListRight[i]))
+                    if (flower.HitBox2.Contains(rightParticlePositions[i]))
                     {
                         pollenated = true;
                         transition = true;
@@ -388,9 +388,9 @@ namespace BumbleGame
                 if (!pollenated)
                 {
                     //check if left bee hit flower hitbox (but only check points on the list)
-                    for (int i = 0; i < tempListLeft.Count; i++)
+                    for (int i = 0; i < leftParticlePositions.Count; i++)
                     {
-                        if (flower.HitBox2.Contains(tempListLeft[i]))
+                        if (flower.HitBox2.Contains(leftParticlePositions[i]))
                         {
                             pollenated = true;
                             transition = true;

@@ -785,35 +785,35 @@ namespace BumbleGame
                                         (currentGamePadState.DPad.Up == ButtonState.Pressed && previousGamePadState.DPad.Up == ButtonState.Released) ||
                                         (currentGamePadState.ThumbSticks.Left.Y > 0.4 && previousGamePadState.ThumbSticks.Left.Y < 0.4))
                                     {
-                                        int nTemp = 0;
+                                        int nPrevSelection = 0;
                                         if (TownBackground.MenuState == TownBackground.EMenuState.eMapLocation)
                                         {
-                                            nTemp = TownMapScreen.m_MapLocationMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_MapLocationMenu.m_nMenuSelection;
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eHiveMenu)
                                         {
-                                            nTemp = TownMapScreen.m_HiveMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_HiveMenu.m_nMenuSelection;
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eSoundOptionsMenu)
                                         {
-                                            nTemp = TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection;
                                         }
 
                                         TownMapScreen.HandleUp();
 
                                         if (TownBackground.MenuState == TownBackground.EMenuState.eMapLocation)
                                         {
-                                            if (nTemp != TownMapScreen.m_MapLocationMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_MapLocationMenu.m_nMenuSelection)
                                                 sfxBank.PlayCue("ButtonSwitch");
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eHiveMenu)
                                         {
-                                            if (nTemp != TownMapScreen.m_HiveMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_HiveMenu.m_nMenuSelection)
                                                 sfxBank.PlayCue("ButtonSwitch");
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eSoundOptionsMenu)
                                         {
-                                            if (nTemp != TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection)
                                                 sfxBank.PlayCue("ButtonSwitch");
                                         }
                                     }
@@ -823,35 +823,35 @@ namespace BumbleGame
                                         (currentGamePadState.DPad.Down == ButtonState.Pressed && previousGamePadState.DPad.Down == ButtonState.Released) ||
                                         (currentGamePadState.ThumbSticks.Left.Y < -0.4 && previousGamePadState.ThumbSticks.Left.Y > -0.4))
                                     {
-                                        int nTemp = 0;
+                                        int nPrevSelection = 0;
                                         if (TownBackground.MenuState == TownBackground.EMenuState.eMapLocation)
                                         {
-                                            nTemp = TownMapScreen.m_MapLocationMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_MapLocationMenu.m_nMenuSelection;
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eHiveMenu)
                                         {
-                                            nTemp = TownMapScreen.m_HiveMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_HiveMenu.m_nMenuSelection;
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eSoundOptionsMenu)
                                         {
-                                            nTemp = TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection;
                                         }
 
                                         TownMapScreen.HandleDown();
 
                                         if (TownBackground.MenuState == TownBackground.EMenuState.eMapLocation)
                                         {
-                                            if (nTemp != TownMapScreen.m_MapLocationMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_MapLocationMenu.m_nMenuSelection)
                                                 sfxBank.PlayCue("ButtonSwitch");
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eHiveMenu)
                                         {
-                                            if (nTemp != TownMapScreen.m_HiveMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_HiveMenu.m_nMenuSelection)
                                                 sfxBank.PlayCue("ButtonSwitch");
                                         }
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eSoundOptionsMenu)
                                         {
-                                            if (nTemp != TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_SoundOptionsMenu.m_nMenuSelection)
                                                 sfxBank.PlayCue("ButtonSwitch");
                                         }
                                     }
@@ -861,10 +861,10 @@ namespace BumbleGame
                                         (currentGamePadState.DPad.Left == ButtonState.Pressed && previousGamePadState.DPad.Left == ButtonState.Released) ||
                                         (currentGamePadState.ThumbSticks.Left.X < -0.4 && previousGamePadState.ThumbSticks.Left.X > -0.4))
                                     {
-                                        int nTemp = 0;
+                                        int nPrevSelection = 0;
                                         if (TownBackground.MenuState == TownBackground.EMenuState.eDressUpMenu)
                                         {
-                                            nTemp = TownMapScreen.m_DressUpMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_DressUpMenu.m_nMenuSelection;
                                         }
 
                                         TownMapScreen.HandleLeft();
@@ -902,7 +902,7 @@ namespace BumbleGame
                                         // Dress Up Keys
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eDressUpMenu)
                                         {
-                                            if (nTemp != TownMapScreen.m_DressUpMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_DressUpMenu.m_nMenuSelection)
                                             {
                                                 sfxBank.PlayCue("ButtonSwitch");
                                             }
@@ -914,10 +914,10 @@ namespace BumbleGame
                                         (currentGamePadState.DPad.Right == ButtonState.Pressed && previousGamePadState.DPad.Right == ButtonState.Released) ||
                                         (currentGamePadState.ThumbSticks.Left.X > 0.4 && previousGamePadState.ThumbSticks.Left.X < 0.4))
                                     {
-                                        int nTemp = 0;
+                                        int nPrevSelection = 0;
                                         if (TownBackground.MenuState == TownBackground.EMenuState.eDressUpMenu)
                                         {
-                                            nTemp = TownMapScreen.m_DressUpMenu.m_nMenuSelection;
+                                            nPrevSelection = TownMapScreen.m_DressUpMenu.m_nMenuSelection;
                                         }
 
                                         TownMapScreen.HandleRight();
@@ -955,7 +955,7 @@ namespace BumbleGame
                                         // Dress Up Keys
                                         else if (TownBackground.MenuState == TownBackground.EMenuState.eDressUpMenu)
                                         {
-                                            if (nTemp != TownMapScreen.m_DressUpMenu.m_nMenuSelection)
+                                            if (nPrevSelection != TownMapScreen.m_DressUpMenu.m_nMenuSelection)
                                             {
                                                 sfxBank.PlayCue("ButtonSwitch");
                                             }

@@ -19,7 +19,7 @@ namespace BumbleGame
 
         GameTimer ShakeTimer;
         GameTimer ShakeTimerSmall;
-        float tanget;
+        float tangent;
 
         public GardenMenu()
         {
@@ -107,7 +107,7 @@ namespace BumbleGame
             ShakeTimerSmall.Duration = 100;
             ShakeTimerSmall.Reset();
 
-            tanget = 0.5f;
+            tangent = 0.5f;
         }
 
         public void Initialize()
@@ -183,7 +183,7 @@ namespace BumbleGame
                 if (!ShakeTimer.IsDone)
                 {
                     m_lanmtexGardenNames[0][nCycle].SpriteRotation =
-                        MathHelper.Hermite(0, tanget, 0, tanget, 1 - (ShakeTimerSmall.Remaining / (float)ShakeTimerSmall.Duration));
+                        MathHelper.Hermite(0, tangent, 0, tangent, 1 - (ShakeTimerSmall.Remaining / (float)ShakeTimerSmall.Duration));
 
                     m_lanmtexGardenNames[1][nCycle].SpriteRotation = m_lanmtexGardenNames[0][nCycle].SpriteRotation;
                     m_lanmtexGardenNames[2][nCycle].SpriteRotation = m_lanmtexGardenNames[0][nCycle].SpriteRotation;
@@ -199,7 +199,7 @@ namespace BumbleGame
 
                     if (ShakeTimerSmall.IsDone)
                     {
-                        tanget -= 0.15f;
+                        tangent -= 0.15f;
                         ShakeTimerSmall.Reset();
                     }
                 }
@@ -294,7 +294,7 @@ namespace BumbleGame
                 //the menu will restart them every draw if active
                 ShakeTimerSmall.Reset();
                 ShakeTimer.Reset();
-                tanget = 0.5f;
+                tangent = 0.5f;
             }
         }
     }

@@ -825,7 +825,7 @@ namespace BumbleGame
 
             time += elapsed;
 
-            Vector2 flowerSpawnPoint = Vector2.Zero;
+            Vector2 bugSpawnPoint = Vector2.Zero;
             int spawnX;
 
             if (levelRowIndex < levelmap.Count)
@@ -1064,9 +1064,9 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("fly", elapsed*200, levTex.texBugFly, 8, 1, 12, 0, 2, true);
-                                    flowerSpawnPoint.X = ((int)spawnX);
-                                    flowerSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
-                                    Fly1.SpritePosition = flowerSpawnPoint;
+                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
+                                    Fly1.SpritePosition = bugSpawnPoint;
 
                                     BugList.Add(Fly1);
 
@@ -1076,9 +1076,9 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("firefly", elapsed * 200, levTex.texBugFirefly, 4, 1, 8, 0, 0, true);
-                                    flowerSpawnPoint.X = ((int)spawnX);
-                                    flowerSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
-                                    Fly1.SpritePosition = flowerSpawnPoint;
+                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
+                                    Fly1.SpritePosition = bugSpawnPoint;
 
                                     BugList.Add(Fly1);
                                 }
@@ -1088,9 +1088,9 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug dragonfly = Game1.BugList[Game1.BugListIndex];
                                 dragonfly.ResetBug("dragonfly", elapsed * 275, levTex.texBugDragonfly, 4, 1, 12, 0, 2, true);
-                                flowerSpawnPoint.X = ((int)spawnX);
-                                flowerSpawnPoint.Y = -(dragonfly.aTexture.Height / 2);
-                                dragonfly.SpritePosition = flowerSpawnPoint;
+                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.Y = -(dragonfly.aTexture.Height / 2);
+                                dragonfly.SpritePosition = bugSpawnPoint;
 
                                 BugList.Add(dragonfly);
 
@@ -1100,9 +1100,9 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug grasshopper = Game1.BugList[Game1.BugListIndex];
                                 grasshopper.ResetBug("grasshopper", elapsed * 100, levTex.texBugGrasshopper, 1, 1, 1, 0, 0, false);
-                                flowerSpawnPoint.X = ((int)spawnX);
-                                flowerSpawnPoint.Y = -(grasshopper.aTexture.Height / 2);
-                                grasshopper.SpritePosition = flowerSpawnPoint;
+                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.Y = -(grasshopper.aTexture.Height / 2);
+                                grasshopper.SpritePosition = bugSpawnPoint;
 
                                 BugList.Add(grasshopper);
                                 
@@ -1112,9 +1112,9 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug moth = Game1.BugList[Game1.BugListIndex];
                                 moth.ResetBug("butterfly", elapsed * 100, levTex.texBugMoth, 1, 1, 1, 0, 0, false);
-                                flowerSpawnPoint.X = ((int)spawnX);
-                                flowerSpawnPoint.Y = -(moth.aTexture.Height / 2);
-                                moth.SpritePosition = flowerSpawnPoint;
+                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.Y = -(moth.aTexture.Height / 2);
+                                moth.SpritePosition = bugSpawnPoint;
                                 if (moth.SpritePosition.X < 640)
                                     moth.isLefttoRight = true;
                                 else
@@ -1128,9 +1128,9 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug ladybug = Game1.BugList[Game1.BugListIndex];
                                 ladybug.ResetBug("pacer", elapsed * 100, levTex.texBugLadybug, 1, 1, 1, 0, 0, false);
-                                flowerSpawnPoint.X = ((int)spawnX);
-                                flowerSpawnPoint.Y = -(ladybug.aTexture.Height / 2);
-                                ladybug.SpritePosition = flowerSpawnPoint;
+                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.Y = -(ladybug.aTexture.Height / 2);
+                                ladybug.SpritePosition = bugSpawnPoint;
 
                                 BugList.Add(ladybug);
                                 break;
@@ -1143,9 +1143,9 @@ namespace BumbleGame
                                 {
                                     frog.spriteFX = SpriteEffects.FlipHorizontally;
                                 }
-                                flowerSpawnPoint.X = ((int)spawnX);
-                                flowerSpawnPoint.Y = -(frog.aTexture.Height / 2);
-                                frog.SpritePosition = flowerSpawnPoint;
+                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.Y = -(frog.aTexture.Height / 2);
+                                frog.SpritePosition = bugSpawnPoint;
                                 if (spawnX > viewport.Width / 2)
                                     frog.FlipTongue();
 
@@ -1160,9 +1160,9 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("fly", elapsed * 200, levTex.texBugFly, 8, 1, 12, 0, 2, true);
-                                    flowerSpawnPoint.X = ((int)spawnX);
-                                    flowerSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
-                                    Fly1.SpritePosition = flowerSpawnPoint;
+                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
+                                    Fly1.SpritePosition = bugSpawnPoint;
                                     BugList.Add(Fly1);
 
                                     break;
@@ -1172,9 +1172,9 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("firefly", elapsed * 200, levTex.texBugFirefly, 4, 1, 8, 0, 0, true);
-                                    flowerSpawnPoint.X = ((int)spawnX);
-                                    flowerSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
-                                    Fly1.SpritePosition = flowerSpawnPoint;
+                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
+                                    Fly1.SpritePosition = bugSpawnPoint;
                                     BugList.Add(Fly1);
 
                                     break;
@@ -1206,7 +1206,7 @@ namespace BumbleGame
 
             bossfliesTime += elapsed;
 
-            Vector2 flowerSpawnPoint = Vector2.Zero;
+            Vector2 bugSpawnPoint = Vector2.Zero;
             int spawnX;
 
             if (bossfliesRowIndex < bossfliesMap.Count)

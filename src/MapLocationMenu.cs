@@ -103,15 +103,14 @@ namespace BumbleGame
                 float fLevelMoveDown = 50.0f;
 
                 //total number of levels
-                int nNumcycles = MapLocation.knNumMapLevels;
-                for (int nCurCycle = 0; nCurCycle < nNumcycles; nCurCycle++)
+                for (int nCurLevel = 0; nCurLevel < MapLocation.knNumMapLevels; nCurLevel++)
                 {          
-                    int realLevelNum = nCurCycle + 1;           
+                    int realLevelNum = nCurLevel + 1;           
                     String sLevelName = String.Format("level {0}", realLevelNum.ToString());
-                    float fScale = (m_nMenuSelection == nCurCycle) ? 1.15f : 1.0f;
+                    float fScale = (m_nMenuSelection == nCurLevel) ? 1.15f : 1.0f;
                     Color colLevel;
 
-                    switch (nCurCycle)
+                    switch (nCurLevel)
                     {
                         case 0:
                             sLevelName = "level one";
@@ -129,14 +128,14 @@ namespace BumbleGame
                     }
                                     
                     //actual coins earned here
-                    if (nCurCycle < 3)
+                    if (nCurLevel < 3)
                     {
-                        if (!TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].bLevelLocked)
+                        if (!TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].bLevelLocked)
                         {
-                            colLevel = (m_nMenuSelection == nCurCycle) ?
+                            colLevel = (m_nMenuSelection == nCurLevel) ?
                                 ((int)TownBackground.DayCycle == 0) ? TownBackground.g_colorHighlightedDay : TownBackground.g_colorHighlightedNight
                                 : col;
-                            float fCoins = TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].fHiScoreCoins / 100.0f;
+                            float fCoins = TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fHiScoreCoins / 100.0f;
                             String sCoins = String.Format("${0}", fCoins.ToString("N"));
                             Vector2 coinVec = new Vector2(vOrigin.X + 210.0f, vOrigin.Y);
                             batch.DrawString(TownBackground.arialBlack, sCoins, coinVec, colLevel, 0, Vector2.Zero,
@@ -147,20 +146,20 @@ namespace BumbleGame
                         
 
                             //draw some ribbons
-                            if (TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].fHiScoreCoins >=
-                                    TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].fBlueRibbonScore)
+                            if (TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fHiScoreCoins >=
+                                    TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fBlueRibbonScore)
                             {
                                 m_lanmtexBlueRibbon.SpritePosition = ribbonVec;  //figured this out with dimensions of pixel art                         
                                 m_lanmtexBlueRibbon.DrawFrame(batch);
                             }
-                            else if (TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].fHiScoreCoins >=
-                                    TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].fRedRibbonScore)
+                            else if (TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fHiScoreCoins >=
+                                    TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fRedRibbonScore)
                             {
                                 m_lanmtexRedRibbon.SpritePosition = ribbonVec;  //figured this out with dimensions of pixel art                      
                                 m_lanmtexRedRibbon.DrawFrame(batch);
                             }
-                            else if (TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].fHiScoreCoins >=
-                                    TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurCycle].fWhiteRibbonScore)
+                            else if (TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fHiScoreCoins >=
+                                    TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fWhiteRibbonScore)
                             {
                                 m_lanmtexWhiteRibbon.SpritePosition = ribbonVec;  //figured this out with dimensions of pixel art                           
                                 m_lanmtexWhiteRibbon.DrawFrame(batch);
@@ -178,7 +177,7 @@ namespace BumbleGame
                     }
                     else //BOSS-LEVEL 4
                     {
-                        colLevel = (m_nMenuSelection == nCurCycle) ? TownBackground.g_colorHighlightedDay : TownBackground.g_colorUnlockedDay;
+                        colLevel = (m_nMenuSelection == nCurLevel) ? TownBackground.g_colorHighlightedDay : TownBackground.g_colorUnlockedDay;
                     }
 
                     //draw the level name

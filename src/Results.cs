@@ -649,19 +649,19 @@ namespace BumbleGame
                 RibbonCoinsRed.DrawFrame(batch);
                 RibbonCoinsBlue.DrawFrame(batch);
 
-                Color Tank = new Color(51, 102, 51);
-                if (IsNight) Tank = new Color(46, 98, 119);
+                Color ribbonTextColor = new Color(51, 102, 51);
+                if (IsNight) ribbonTextColor = new Color(46, 98, 119);
 
                 //ribbon Text 
-				float tank = (fWhiteRibbonScore/100);
-				string tanks =  string.Format("${0}", tank.ToString("N"));
-				batch.DrawString(TownBackground.arialBlack, tanks, new Vector2(RibbonCoinsWhite.SpritePosition.X + 10, RibbonCoinsWhite.SpritePosition.Y - 25), Tank);
-				tank = (fRedRibbonScore / 100);
-				tanks = string.Format("${0}", tank.ToString("N"));
-				batch.DrawString(TownBackground.arialBlack, tanks, new Vector2(RibbonCoinsRed.SpritePosition.X + 10, RibbonCoinsRed.SpritePosition.Y - 25), Tank);
-				tank = (fBlueRibbonScore / 100);
-				tanks = string.Format("${0}", tank.ToString("N"));
-				batch.DrawString(TownBackground.arialBlack, tanks, new Vector2(RibbonCoinsBlue.SpritePosition.X + 10, RibbonCoinsBlue.SpritePosition.Y - 25), Tank);
+				float fRibbonDollars = (fWhiteRibbonScore/100);
+				string ribbonText =  string.Format("${0}", fRibbonDollars.ToString("N"));
+				batch.DrawString(TownBackground.arialBlack, ribbonText, new Vector2(RibbonCoinsWhite.SpritePosition.X + 10, RibbonCoinsWhite.SpritePosition.Y - 25), ribbonTextColor);
+				fRibbonDollars = (fRedRibbonScore / 100);
+				ribbonText = string.Format("${0}", fRibbonDollars.ToString("N"));
+				batch.DrawString(TownBackground.arialBlack, ribbonText, new Vector2(RibbonCoinsRed.SpritePosition.X + 10, RibbonCoinsRed.SpritePosition.Y - 25), ribbonTextColor);
+				fRibbonDollars = (fBlueRibbonScore / 100);
+				ribbonText = string.Format("${0}", fRibbonDollars.ToString("N"));
+				batch.DrawString(TownBackground.arialBlack, ribbonText, new Vector2(RibbonCoinsBlue.SpritePosition.X + 10, RibbonCoinsBlue.SpritePosition.Y - 25), ribbonTextColor);
 				
                 string temp = string.Format("${0}", ((float)nDisplayCoins / 100f).ToString("N"));
 				batch.DrawString(TownBackground.arialBlackBig, temp, levelCoinsVec, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0f);

@@ -94,9 +94,9 @@ namespace BumbleGame
         {
             //scale and draw the cycling animated texture within the determined time of day
             //decide which texture to manipulate depening on the time
-            int nCurrentList = (int)TownBackground.DayCycle;
+            int nCycle = (int)TownBackground.DayCycle;
 
-            m_lanmtexCycleBG[nCurrentList].DrawFrame(batch);
+            m_lanmtexCycleBG[nCycle].DrawFrame(batch);
 
             texMusicSlider.DrawFrame(batch);
             texFXSlider.DrawFrame(batch);
@@ -104,14 +104,14 @@ namespace BumbleGame
             if (TownBackground.arialBlack != null)
             {
 
-                Color colorTopScore = TownBackground.g_colorHighlightedOptions;
+                Color colorSelected = TownBackground.g_colorHighlightedOptions;
                 Color colorNotSelected = Color.Black;
 
-                Vector2 vMenuItemPos = new Vector2(m_lanmtexCycleBG[nCurrentList].SpritePosition.X - 165, m_lanmtexCycleBG[nCurrentList].SpritePosition.Y - 145);
+                Vector2 vMenuItemPos = new Vector2(m_lanmtexCycleBG[nCycle].SpritePosition.X - 165, m_lanmtexCycleBG[nCycle].SpritePosition.Y - 145);
 
                 Color colCurrent = colorNotSelected;
 
-                if (m_nMenuSelection == 0) colCurrent = colorTopScore;
+                if (m_nMenuSelection == 0) colCurrent = colorSelected;
 
                 string strTemp = string.Format("  music volume", m_nMusicVolume);
 
@@ -121,7 +121,7 @@ namespace BumbleGame
 
                 colCurrent = colorNotSelected;
 
-                if (m_nMenuSelection == 1) colCurrent = colorTopScore;
+                if (m_nMenuSelection == 1) colCurrent = colorSelected;
 
                 string strTemp1 = string.Format("sound fx volume", m_nSFXVolume);
 

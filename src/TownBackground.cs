@@ -1009,19 +1009,19 @@ namespace BumbleGame
             batch.DrawString(arialBlack, strMoney, vTotalMoneyPos, Color.Black, 0, Vector2.Zero, 0.9f, SpriteEffects.None, 0);
 
             // Create the text
-            String strRibbons0 = string.Format("{0}", nBlueRibbonCount.ToString());
+            String strBlueRibbons = string.Format("{0}", nBlueRibbonCount.ToString());
             // Draw the text
-            batch.DrawString(arialBlack, strRibbons0, vTotalBlueRibbonPos, Color.Black, 0, Vector2.Zero, 0.9f, SpriteEffects.None, 0);
+            batch.DrawString(arialBlack, strBlueRibbons, vTotalBlueRibbonPos, Color.Black, 0, Vector2.Zero, 0.9f, SpriteEffects.None, 0);
 
             // Create the text
-            String strRibbons1 = string.Format("{0}", nRedRibbonCount.ToString());
+            String strRedRibbons = string.Format("{0}", nRedRibbonCount.ToString());
             // Draw the text
-            batch.DrawString(arialBlack, strRibbons1, vTotalRedRibbonPos, Color.Black, 0, Vector2.Zero, 0.9f, SpriteEffects.None, 0);
+            batch.DrawString(arialBlack, strRedRibbons, vTotalRedRibbonPos, Color.Black, 0, Vector2.Zero, 0.9f, SpriteEffects.None, 0);
 
             // Create the text
-            String strRibbons2 = string.Format("{0}", nWhiteRibbonCount.ToString());
+            String strWhiteRibbons = string.Format("{0}", nWhiteRibbonCount.ToString());
             // Draw the text
-            batch.DrawString(arialBlack, strRibbons2, vTotalWhiteRibbonPos, Color.Black, 0, Vector2.Zero, 0.9f, SpriteEffects.None, 0);
+            batch.DrawString(arialBlack, strWhiteRibbons, vTotalWhiteRibbonPos, Color.Black, 0, Vector2.Zero, 0.9f, SpriteEffects.None, 0);
 
             switch (MenuState)
             {
@@ -1055,8 +1055,8 @@ namespace BumbleGame
                     break;
             }
 
-            bool bShowingForDay = DayCycle == EDayCycle.eNight;
-            m_UnlockNotificationManager.DrawUnlockNotifications(batch, bShowingForDay);
+            bool bIsNight = DayCycle == EDayCycle.eNight;
+            m_UnlockNotificationManager.DrawUnlockNotifications(batch, bIsNight);
         }
 
         public void HandleSelect(ref int nGameLevel)
