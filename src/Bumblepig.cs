@@ -141,7 +141,7 @@ namespace BumbleGame
         public void SetCoins(int nCoins)
         {
             coins = nCoins;
-            sCoinsString = string.Format("${0}", ((float)coins / 100f).ToString("N"));
+            sCoinsString = string.Format("${0}", (coins / 100f).ToString("N"));
         }
 
         //Keeps the four pollen emitters at the pig's feet, turned with the pig

@@ -65,7 +65,7 @@ namespace BumbleGame
                       break;
                 }
 
-                m_lanmtexPages[nItr].SpritePosition = new Vector2((float)650, (float)360);
+                m_lanmtexPages[nItr].SpritePosition = new Vector2(650, 360);
             }
 
         }

@@ -49,7 +49,7 @@ namespace BumbleGame
                     m_lanmtexCycleBG[nItr].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_credits", 1, 1, 1, 0, 0, false);
                 }
 
-                m_lanmtexCycleBG[nItr].SpritePosition = new Vector2((float)640, (float)360);
+                m_lanmtexCycleBG[nItr].SpritePosition = new Vector2(640, 360);
             }
 
         }

@@ -825,7 +825,7 @@ namespace BumbleGame
 
             Vector2 ReqPos = new Vector2(m_lanmtexCycleBG[dayCycleInteger].SpritePosition.X - fDESCRIPTION_OFFSET, m_lanmtexCycleBG[dayCycleInteger].SpritePosition.Y + 50);
 
-            float cost = (float)((float)m_DressUpItems[m_nMenuSelection].m_fItemCost / (float)100);
+            float cost = m_DressUpItems[m_nMenuSelection].m_fItemCost / 100;
             string costAsString = cost.ToString("N");
             string requirements = m_DressUpItems[m_nMenuSelection].m_sUnlockCondition;
 

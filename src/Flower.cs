@@ -132,8 +132,8 @@ namespace BumbleGame
             isDepositFinished = false;
             #endregion
             _respawning = false;
-            _src_tangent = new Vector2(Game1.rand.NextDouble() > 0.5 ? 1 : -1, (float)(Game1.rand.NextDouble() > 0.5 ? 1 : -1));
-            _dst_tangent = new Vector2(Game1.rand.NextDouble() > 0.5 ? 1 : -1, (float)(Game1.rand.NextDouble() > 0.5 ? 1 : -1));
+            _src_tangent = new Vector2(Game1.rand.NextDouble() > 0.5 ? 1 : -1, Game1.rand.NextDouble() > 0.5 ? 1 : -1);
+            _dst_tangent = new Vector2(Game1.rand.NextDouble() > 0.5 ? 1 : -1, Game1.rand.NextDouble() > 0.5 ? 1 : -1);
             _source = flower.SpritePosition;
             _destination = flower.SpritePosition;
             _getting_collected = false;
@@ -632,7 +632,7 @@ namespace BumbleGame
                                     Vector2.Zero, // Tangent1
                                     plusOne.SpritePosition,         // From flower
                                     Vector2.Zero, // Tangent2
-                                    (float)CollectionTimer.Remaining / CollectionTimer.Duration                                 
+                                    CollectionTimer.Remaining / CollectionTimer.Duration                                 
                                     );
                             }
 
@@ -687,7 +687,7 @@ namespace BumbleGame
                                     Vector2.Zero, // Tangent1
                                     plusFive.SpritePosition,         // From flower
                                     Vector2.Zero, // Tangent2
-                                    (float)CollectionTimer.Remaining / CollectionTimer.Duration
+                                    CollectionTimer.Remaining / CollectionTimer.Duration
                                     );
                             }
 
@@ -742,7 +742,7 @@ namespace BumbleGame
                                     Vector2.Zero, // Tangent1
                                     plusTen.SpritePosition,         // From flower
                                     Vector2.Zero, // Tangent2
-                                    (float)CollectionTimer.Remaining / CollectionTimer.Duration
+                                    CollectionTimer.Remaining / CollectionTimer.Duration
                                     );
                             }
                             
@@ -797,7 +797,7 @@ namespace BumbleGame
                                     Vector2.Zero, // Tangent1
                                     plusTwentyfive.SpritePosition,         // From flower
                                     Vector2.Zero, // Tangent2
-                                    (float)CollectionTimer.Remaining / CollectionTimer.Duration
+                                    CollectionTimer.Remaining / CollectionTimer.Duration
                                     );
                             }
 
@@ -976,12 +976,12 @@ namespace BumbleGame
                 if (isRotatingRight)
                 {
                     flower.SpriteRotation =
-                        MathHelper.Hermite(-0.2f, 0.5f, 0.2f, -0.5f, 1f - (float)RotationTimer.Remaining / RotationTimer.Duration);
+                        MathHelper.Hermite(-0.2f, 0.5f, 0.2f, -0.5f, 1f - RotationTimer.Remaining / RotationTimer.Duration);
                 }
                 else
                 {
                     flower.SpriteRotation =
-                        MathHelper.Hermite(0.2f, -0.5f, -0.2f, 0.5f, 1f - (float)RotationTimer.Remaining / RotationTimer.Duration);
+                        MathHelper.Hermite(0.2f, -0.5f, -0.2f, 0.5f, 1f - RotationTimer.Remaining / RotationTimer.Duration);
                 }
             }
 

@@ -311,11 +311,11 @@ public struct tagScreenFade
 		{
             if( Type == FadeType.FadeOut)
             {
-                Alpha = (1.0f - ((float)FadeTimer.Remaining / (float)FadeTimer.Duration)) * 255.0f;
+                Alpha = (1.0f - (FadeTimer.Remaining / FadeTimer.Duration)) * 255.0f;
                 for (int i = 0; i < TransitionBarPositions.Count; i++)
                 {
                     Vector2 address = TransitionBarPositions[i];
-                    address.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, 10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, 10, 1.0f - ((float)FadeTimer.Remaining / (float)FadeTimer.Duration));
+                    address.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, 10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, 10, 1.0f - (FadeTimer.Remaining / FadeTimer.Duration));
                     if (address.X > TransitionBarTargetPositions[i].X)
                         address.X = TransitionBarTargetPositions[i].X;
                     TransitionBarPositions[i] = address;
@@ -323,16 +323,16 @@ public struct tagScreenFade
 
                 if (gameState == GameState.Town || gameState == GameState.Game)
                 {
-                    musicVolume = (float)FadeTimer.Remaining / (float)FadeTimer.Duration * fMusicVolume;
+                    musicVolume = FadeTimer.Remaining / FadeTimer.Duration * fMusicVolume;
                 }
             }
 			else
             {
-                Alpha = ((float)FadeTimer.Remaining / (float)FadeTimer.Duration) * 255.0f;
+                Alpha = (FadeTimer.Remaining / FadeTimer.Duration) * 255.0f;
                 for (int i = 0; i < TransitionBarPositions.Count; i++)
                 {
                     Vector2 address = TransitionBarPositions[TransitionBarPositions.Count - 1];
-                    address.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, -10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, -10, ((float)FadeTimer.Remaining / (float)FadeTimer.Duration));
+                    address.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, -10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, -10, (FadeTimer.Remaining / FadeTimer.Duration));
 
                     if (i + 1 < NumOfBars)
                     {
@@ -344,7 +344,7 @@ public struct tagScreenFade
                     else
                         TransitionBarPositions[i] = address;
                 }
-				musicVolume = (1.0f - ((float)FadeTimer.Remaining / (float)FadeTimer.Duration)) * fMusicVolume;
+				musicVolume = (1.0f - (FadeTimer.Remaining / FadeTimer.Duration)) * fMusicVolume;
             }
 		}
 		else
@@ -646,14 +646,14 @@ public class FloatyBit
 
         _fadeout_timer.Update((float)gameTime.ElapsedGameTime.TotalSeconds);
 
-        float delta = 1.0f - ((float)_respawn_timer.Remaining / (float)_respawn_timer.Duration);
+        float delta = 1.0f - (_respawn_timer.Remaining / _respawn_timer.Duration);
         _currentPos = Vector2.Hermite(_source, _src_tangent, _destination, _dst_tangent, delta);
 
         _rotation += _rotation_delta;
 
         if (_isFading)
         {
-            _alpha = (byte)(((float)_fadeout_timer.Remaining / (float)_fadeout_timer.Duration) * _alphaStart);
+            _alpha = (byte)((_fadeout_timer.Remaining / _fadeout_timer.Duration) * _alphaStart);
         }
         else
             _alpha = _alphaStart;

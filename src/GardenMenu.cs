@@ -183,7 +183,7 @@ namespace BumbleGame
                 if (!ShakeTimer.IsDone)
                 {
                     m_lanmtexGardenNames[0][nCycle].SpriteRotation =
-                        MathHelper.Hermite(0, tangent, 0, tangent, 1 - (ShakeTimerSmall.Remaining / (float)ShakeTimerSmall.Duration));
+                        MathHelper.Hermite(0, tangent, 0, tangent, 1 - (ShakeTimerSmall.Remaining / ShakeTimerSmall.Duration));
 
                     m_lanmtexGardenNames[1][nCycle].SpriteRotation = m_lanmtexGardenNames[0][nCycle].SpriteRotation;
                     m_lanmtexGardenNames[2][nCycle].SpriteRotation = m_lanmtexGardenNames[0][nCycle].SpriteRotation;

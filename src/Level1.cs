@@ -768,8 +768,8 @@ namespace BumbleGame
         {
             if (!ComboCounterTimer.IsDone)
             {
-                float scale = 1 - (float)ComboCounterTransitionTimer.Remaining / (float)ComboCounterTransitionTimer.Duration;
-                float alpha = (1 - (float)ComboCounterTransitionTimer.Remaining / (float)ComboCounterTransitionTimer.Duration) * 255;
+                float scale = 1 - ComboCounterTransitionTimer.Remaining / ComboCounterTransitionTimer.Duration;
+                float alpha = (1 - ComboCounterTransitionTimer.Remaining / ComboCounterTransitionTimer.Duration) * 255;
 
                 foreach (AnimatedTexture counter in StreakComboCounters)
                 {
@@ -1064,7 +1064,7 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("fly", elapsed*200, levTex.texBugFly, 8, 1, 12, 0, 2, true);
-                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.X = spawnX;
                                     bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
                                     Fly1.SpritePosition = bugSpawnPoint;
 
@@ -1076,7 +1076,7 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("firefly", elapsed * 200, levTex.texBugFirefly, 4, 1, 8, 0, 0, true);
-                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.X = spawnX;
                                     bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
                                     Fly1.SpritePosition = bugSpawnPoint;
 
@@ -1088,7 +1088,7 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug dragonfly = Game1.BugList[Game1.BugListIndex];
                                 dragonfly.ResetBug("dragonfly", elapsed * 275, levTex.texBugDragonfly, 4, 1, 12, 0, 2, true);
-                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.X = spawnX;
                                 bugSpawnPoint.Y = -(dragonfly.aTexture.Height / 2);
                                 dragonfly.SpritePosition = bugSpawnPoint;
 
@@ -1100,7 +1100,7 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug grasshopper = Game1.BugList[Game1.BugListIndex];
                                 grasshopper.ResetBug("grasshopper", elapsed * 100, levTex.texBugGrasshopper, 1, 1, 1, 0, 0, false);
-                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.X = spawnX;
                                 bugSpawnPoint.Y = -(grasshopper.aTexture.Height / 2);
                                 grasshopper.SpritePosition = bugSpawnPoint;
 
@@ -1112,7 +1112,7 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug moth = Game1.BugList[Game1.BugListIndex];
                                 moth.ResetBug("butterfly", elapsed * 100, levTex.texBugMoth, 1, 1, 1, 0, 0, false);
-                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.X = spawnX;
                                 bugSpawnPoint.Y = -(moth.aTexture.Height / 2);
                                 moth.SpritePosition = bugSpawnPoint;
                                 if (moth.SpritePosition.X < 640)
@@ -1128,7 +1128,7 @@ namespace BumbleGame
                                 Game1.BugListIndex++;
                                 Bug ladybug = Game1.BugList[Game1.BugListIndex];
                                 ladybug.ResetBug("pacer", elapsed * 100, levTex.texBugLadybug, 1, 1, 1, 0, 0, false);
-                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.X = spawnX;
                                 bugSpawnPoint.Y = -(ladybug.aTexture.Height / 2);
                                 ladybug.SpritePosition = bugSpawnPoint;
 
@@ -1143,7 +1143,7 @@ namespace BumbleGame
                                 {
                                     frog.spriteFX = SpriteEffects.FlipHorizontally;
                                 }
-                                bugSpawnPoint.X = ((int)spawnX);
+                                bugSpawnPoint.X = spawnX;
                                 bugSpawnPoint.Y = -(frog.aTexture.Height / 2);
                                 frog.SpritePosition = bugSpawnPoint;
                                 if (spawnX > viewport.Width / 2)
@@ -1160,7 +1160,7 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("fly", elapsed * 200, levTex.texBugFly, 8, 1, 12, 0, 2, true);
-                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.X = spawnX;
                                     bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
                                     Fly1.SpritePosition = bugSpawnPoint;
                                     BugList.Add(Fly1);
@@ -1172,7 +1172,7 @@ namespace BumbleGame
                                     Game1.BugListIndex++;
                                     Bug Fly1 = Game1.BugList[Game1.BugListIndex];
                                     Fly1.ResetBug("firefly", elapsed * 200, levTex.texBugFirefly, 4, 1, 8, 0, 0, true);
-                                    bugSpawnPoint.X = ((int)spawnX);
+                                    bugSpawnPoint.X = spawnX;
                                     bugSpawnPoint.Y = -(Fly1.aTexture.Height / 2);
                                     Fly1.SpritePosition = bugSpawnPoint;
                                     BugList.Add(Fly1);
@@ -1250,11 +1250,11 @@ namespace BumbleGame
                 AvatarFXTimerFullPower.Update(elapsed);
                 if (IsAvatarFXGrowing)
                 {
-                    AvatarFX.SpriteScale = MathHelper.Lerp(0.5f, .3f, (float)AvatarFXTimerFullPower.Remaining / (float)AvatarFXTimerFullPower.Duration);
+                    AvatarFX.SpriteScale = MathHelper.Lerp(0.5f, .3f, AvatarFXTimerFullPower.Remaining / AvatarFXTimerFullPower.Duration);
                 }
                 else
                 {
-                    AvatarFX.SpriteScale = MathHelper.Lerp(0.3f, .5f, (float)AvatarFXTimerFullPower.Remaining / (float)AvatarFXTimerFullPower.Duration);
+                    AvatarFX.SpriteScale = MathHelper.Lerp(0.3f, .5f, AvatarFXTimerFullPower.Remaining / AvatarFXTimerFullPower.Duration);
                 }
 
                 if (AvatarFXTimerFullPower.IsDone)
@@ -1566,39 +1566,39 @@ namespace BumbleGame
                     FlashMeterColor.G += (byte)((64 / FlashMeterStepsPerm) * FlashMeterDelta);
                     FlashMeterColor.B += (byte)((245 / FlashMeterStepsPerm) * FlashMeterDelta);
 
-                    if (FlashMeterColor.R < (byte)10)
+                    if (FlashMeterColor.R < 10)
                     {
                         if (FlashMeterDelta == -1)
                         {
-                            FlashMeterColor.R = (byte)10;
+                            FlashMeterColor.R = 10;
                         }
                         else
                         {
-                            FlashMeterColor.R = (byte)255;
+                            FlashMeterColor.R = 255;
                         }
 
                     }
-                    if (FlashMeterColor.G < (byte)191)
+                    if (FlashMeterColor.G < 191)
                     {
                         if (FlashMeterDelta == -1)
                         {
-                            FlashMeterColor.G = (byte)191;
+                            FlashMeterColor.G = 191;
                         }
                         else
                         {
-                            FlashMeterColor.G = (byte)255;
+                            FlashMeterColor.G = 255;
                         }
 
                     }
-                    if (FlashMeterColor.B < (byte)10)
+                    if (FlashMeterColor.B < 10)
                     {
                         if (FlashMeterDelta == -1)
                         {
-                            FlashMeterColor.B = (byte)10;
+                            FlashMeterColor.B = 10;
                         }
                         else
                         {
-                            FlashMeterColor.B = (byte)255;
+                            FlashMeterColor.B = 255;
                         }
 
                     }
@@ -1678,7 +1678,7 @@ namespace BumbleGame
                 pig.spriteRotation = 0;
                 EndSequencePigPositionTimer.Update(elapsed);
 
-                pig.spritePosition = Vector2.Hermite(EndSequencePigPos, new Vector2(100, 100), new Vector2(viewport.Width / 2, viewport.Height / 2), new Vector2(100, 100), (1 - ((float)EndSequencePigPositionTimer.Remaining / (float)EndSequencePigPositionTimer.Duration)));
+                pig.spritePosition = Vector2.Hermite(EndSequencePigPos, new Vector2(100, 100), new Vector2(viewport.Width / 2, viewport.Height / 2), new Vector2(100, 100), (1 - (EndSequencePigPositionTimer.Remaining / EndSequencePigPositionTimer.Duration)));
 
                 if (SidePig.SpritePosition.X >= -SidePig.aTexture.Width)
                 {

@@ -118,19 +118,19 @@ namespace BumbleGame
                 TitleTransitionTimer.Update(elapsed);
                 TitleTex.SpritePosition = Vector2.Hermite(TitleOffscreenPos,
                     TitleTangent, TitleOnscreenPos, -TitleTangent,
-                    1 - (float)TitleTransitionTimer.Remaining /
-                    (float)TitleTransitionTimer.Duration);
+                    1 - TitleTransitionTimer.Remaining /
+                    TitleTransitionTimer.Duration);
                 TitleTex.SpriteScale = MathHelper.Hermite(0.0f, 1.0f, 1.0f,
-                    -1.0f, 1 - (float)TitleTransitionTimer.Remaining /
-                    (float)TitleTransitionTimer.Duration);
+                    -1.0f, 1 - TitleTransitionTimer.Remaining /
+                    TitleTransitionTimer.Duration);
                 CopyrightTransitionTimer.Update(elapsed);
                 CopyrightTex.SpritePosition = Vector2.Hermite(
                     CopyrightOffscreenPos, CopyrightTangent, CopyrightOnscreenPos,
-                    -CopyrightTangent, 1 - (float)CopyrightTransitionTimer.Remaining /
-                    (float)CopyrightTransitionTimer.Duration);
+                    -CopyrightTangent, 1 - CopyrightTransitionTimer.Remaining /
+                    CopyrightTransitionTimer.Duration);
                 CopyrightTex.SpriteScale = MathHelper.Hermite(0.0f, 1.0f, 1.0f,
-                    -1.0f, 1 - (float)CopyrightTransitionTimer.Remaining /
-                    (float)CopyrightTransitionTimer.Duration);
+                    -1.0f, 1 - CopyrightTransitionTimer.Remaining /
+                    CopyrightTransitionTimer.Duration);
                 if (TitleTransitionTimer.IsDone && CopyrightTransitionTimer.IsDone)
                 {
                     transitionIn = false;
@@ -145,8 +145,8 @@ namespace BumbleGame
                 if (PressStartGrowingIn)
                 {
                     PressStartTex.SpriteScale = MathHelper.Hermite(0.0f, 1.0f, 0.8f,
-                    -1.0f, 1 - (float)PressStartPulseTimer.Remaining /
-                    (float)PressStartPulseTimer.Duration);
+                    -1.0f, 1 - PressStartPulseTimer.Remaining /
+                    PressStartPulseTimer.Duration);
                     if (PressStartPulseTimer.IsDone)
                     {
                         PressStartGrowingIn = false;
@@ -157,8 +157,8 @@ namespace BumbleGame
                 else if (PressStartGrowing)
                 {
                     PressStartTex.SpriteScale = MathHelper.Hermite(0.6f, 0.3f, 0.8f,
-                    -0.3f, 1 - (float)PressStartPulseTimer.Remaining /
-                    (float)PressStartPulseTimer.Duration);
+                    -0.3f, 1 - PressStartPulseTimer.Remaining /
+                    PressStartPulseTimer.Duration);
                     if (PressStartPulseTimer.IsDone)
                     {
                         PressStartGrowing = false;
@@ -168,8 +168,8 @@ namespace BumbleGame
                 else
                 {
                     PressStartTex.SpriteScale = MathHelper.Hermite(0.8f, 0.3f, 0.6f,
-                    -0.3f, 1 - (float)PressStartPulseTimer.Remaining /
-                    (float)PressStartPulseTimer.Duration);
+                    -0.3f, 1 - PressStartPulseTimer.Remaining /
+                    PressStartPulseTimer.Duration);
                     if (PressStartPulseTimer.IsDone)
                     {
                         PressStartGrowing = true;
@@ -182,49 +182,49 @@ namespace BumbleGame
                 TitleTransitionTimer.Update(elapsed);
                 TitleTex.SpritePosition = Vector2.Hermite(TitleOffscreenPos,
                     TitleTangent, TitleOnscreenPos, -TitleTangent, 
-                    (float)TitleTransitionTimer.Remaining /
-                    (float)TitleTransitionTimer.Duration);
+                    TitleTransitionTimer.Remaining /
+                    TitleTransitionTimer.Duration);
                 TitleTex.SpriteScale = MathHelper.Hermite(0.0f, 1.0f, 1.0f,
-                    -1.0f, (float)TitleTransitionTimer.Remaining /
-                    (float)TitleTransitionTimer.Duration);
+                    -1.0f, TitleTransitionTimer.Remaining /
+                    TitleTransitionTimer.Duration);
                 CopyrightTransitionTimer.Update(elapsed);
                 CopyrightTex.SpritePosition = Vector2.Hermite(
                     CopyrightOffscreenPos, CopyrightTangent, CopyrightOnscreenPos,
-                    -CopyrightTangent, (float)CopyrightTransitionTimer.Remaining /
-                    (float)CopyrightTransitionTimer.Duration);
+                    -CopyrightTangent, CopyrightTransitionTimer.Remaining /
+                    CopyrightTransitionTimer.Duration);
                 CopyrightTex.SpriteScale = MathHelper.Hermite(0.0f, 1.0f, 1.0f,
-                    -1.0f, (float)CopyrightTransitionTimer.Remaining /
-                    (float)CopyrightTransitionTimer.Duration);                
+                    -1.0f, CopyrightTransitionTimer.Remaining /
+                    CopyrightTransitionTimer.Duration);                
                 DayNightButtonTex.SpritePosition = Vector2.Hermite(
                     DayNightOffscreenPos, -CopyrightTangent, DayNightPos,
-                    CopyrightTangent, 1 - (float)CopyrightTransitionTimer.Remaining /
-                    (float)CopyrightTransitionTimer.Duration);
+                    CopyrightTangent, 1 - CopyrightTransitionTimer.Remaining /
+                    CopyrightTransitionTimer.Duration);
                 DayNightButtonTex.SpriteScale = MathHelper.Hermite(0.0f, 1.0f,
-                    1.0f, -1.0f, 1 - (float)CopyrightTransitionTimer.Remaining /
-                    (float)CopyrightTransitionTimer.Duration);
+                    1.0f, -1.0f, 1 - CopyrightTransitionTimer.Remaining /
+                    CopyrightTransitionTimer.Duration);
                 RibbonCounterTex.SpritePosition = Vector2.Hermite(
                     RibbonCounterOffscreenPos, -CopyrightTangent, RibbonCounterPos,
-                    CopyrightTangent, 1 - (float)TitleTransitionTimer.Remaining /
-                    (float)TitleTransitionTimer.Duration);
+                    CopyrightTangent, 1 - TitleTransitionTimer.Remaining /
+                    TitleTransitionTimer.Duration);
                 RibbonCounterTex.SpriteScale = MathHelper.Hermite(0.0f, 1.0f, 
-                    1.0f, -1.0f, 1 - (float)TitleTransitionTimer.Remaining /
-                    (float)TitleTransitionTimer.Duration);
+                    1.0f, -1.0f, 1 - TitleTransitionTimer.Remaining /
+                    TitleTransitionTimer.Duration);
                 PigFlyOutTimer.Update(elapsed);
                 Pig.SpritePosition = Vector2.Hermite(PigStartPos,
                     Vector2.Zero, PigEndPos, PigTangent,
-                    1 - (float)PigFlyOutTimer.Remaining /
-                    (float)PigFlyOutTimer.Duration);
+                    1 - PigFlyOutTimer.Remaining /
+                    PigFlyOutTimer.Duration);
                 Pig.SpriteScale = MathHelper.Hermite(0.0f, 0.0f, 0.7f, 0.0f,
-                    1 - (float)PigFlyOutTimer.Remaining /
-                    (float)PigFlyOutTimer.Duration);
+                    1 - PigFlyOutTimer.Remaining /
+                    PigFlyOutTimer.Duration);
                 Pig.UpdateFrame(elapsed);
                 PigWings.UpdateFrame(elapsed);
                 PigWings.SpritePosition = Pig.SpritePosition;
                 PigWings.SpriteScale = Pig.SpriteScale;
                 PressStartPulseTimer.Update(elapsed);
                 PressStartTex.SpriteScale = MathHelper.Hermite(PressStartTempScale,
-                    1.0f, 0.0f, -1.0f, 1 - (float)PressStartPulseTimer.Remaining /
-                    (float)PressStartPulseTimer.Duration);
+                    1.0f, 0.0f, -1.0f, 1 - PressStartPulseTimer.Remaining /
+                    PressStartPulseTimer.Duration);
                 if (TitleTransitionTimer.IsDone && 
                     CopyrightTransitionTimer.IsDone && PigFlyOutTimer.IsDone)
                 {

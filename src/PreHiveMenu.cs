@@ -56,7 +56,7 @@ namespace BumbleGame
                 if (!ShakeTimer.IsDone)
                 {
                     m_lanmtexCycleBG[nCycle].SpriteRotation =
-                        MathHelper.Hermite(0, tangent, 0, tangent, 1 - (ShakeTimerSmall.Remaining / (float)ShakeTimerSmall.Duration));
+                        MathHelper.Hermite(0, tangent, 0, tangent, 1 - (ShakeTimerSmall.Remaining / ShakeTimerSmall.Duration));
 
                     if (ShakeTimerSmall.IsDone)
                     {

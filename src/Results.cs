@@ -429,7 +429,7 @@ namespace BumbleGame
 						}
 					}
 
-					ScoreBoard.SpriteScale = MathHelper.Hermite( 0, 1, 1, -1, 1 - (float)ScaleUpTimerMain.Remaining / (float)ScaleUpTimerMain.Duration );
+					ScoreBoard.SpriteScale = MathHelper.Hermite( 0, 1, 1, -1, 1 - ScaleUpTimerMain.Remaining / ScaleUpTimerMain.Duration );
                     ScoreBoardNight.SpriteScale = ScoreBoard.SpriteScale;
 
 
@@ -437,7 +437,7 @@ namespace BumbleGame
                     if (ReadyForBox2)
                     {
                         ScaleUpTimerBox2.Update(elapsed);
-                        ScoreBoardMoney.SpriteScale = MathHelper.Hermite(0, 1, 1, -1, 1 - (float)ScaleUpTimerBox2.Remaining / (float)ScaleUpTimerBox2.Duration);
+                        ScoreBoardMoney.SpriteScale = MathHelper.Hermite(0, 1, 1, -1, 1 - ScaleUpTimerBox2.Remaining / ScaleUpTimerBox2.Duration);
                         ScoreBoardMoneyNight.SpriteScale = ScoreBoardMoney.SpriteScale;
                     }
                     if (ReadyForBox3)
@@ -446,12 +446,12 @@ namespace BumbleGame
 
                         if (bTryAgainActive)
                         {
-                            TryAgainPrompt.SpriteScale = MathHelper.Hermite(0, 1, 1, -1, 1 - (float)ScaleUpTimerBox3.Remaining / (float)ScaleUpTimerBox3.Duration);
+                            TryAgainPrompt.SpriteScale = MathHelper.Hermite(0, 1, 1, -1, 1 - ScaleUpTimerBox3.Remaining / ScaleUpTimerBox3.Duration);
                             TryAgainPromptNight.SpriteScale = TryAgainPrompt.SpriteScale;
                         }
                         else if (bNewLevelUnlocked)
                         {
-                            GoodJobPrompt.SpriteScale = MathHelper.Hermite(0, 1, 1, -1, 1 - (float)ScaleUpTimerBox3.Remaining / (float)ScaleUpTimerBox3.Duration);
+                            GoodJobPrompt.SpriteScale = MathHelper.Hermite(0, 1, 1, -1, 1 - ScaleUpTimerBox3.Remaining / ScaleUpTimerBox3.Duration);
                             GoodJobPromptNight.SpriteScale = GoodJobPrompt.SpriteScale;
                         }
                     }

@@ -78,10 +78,10 @@ namespace BumbleGame
                 texMusicSlider.Load(graphics.GraphicsDevice, content, "Images/menu/townmap_audio_slider", 1, 1, 1, 0, 0, false);
                 texFXSlider.Load(graphics.GraphicsDevice, content, "Images/menu/townmap_audio_slider", 1, 1, 1, 0, 0, false);
 
-                m_lanmtexCycleBG[nItr].SpritePosition = new Vector2((float)640, (float)360);
+                m_lanmtexCycleBG[nItr].SpritePosition = new Vector2(640, 360);
 
-                texMusicSlider.SpritePosition = new Vector2((float)678, (float)265);
-                texFXSlider.SpritePosition = new Vector2((float)678, (float)365);
+                texMusicSlider.SpritePosition = new Vector2(678, 265);
+                texFXSlider.SpritePosition = new Vector2(678, 365);
             }
 
         }
