@@ -35,15 +35,13 @@ namespace BumbleGame
             m_lanmtexGardenNames = new  List<List<AnimatedTexture>>(5);
             for (int i = 0; i < 5; i++)
             {
-                List<AnimatedTexture> lanmtex = new List<AnimatedTexture>(2);
-                m_lanmtexGardenNames.Add(lanmtex);
+                m_lanmtexGardenNames.Add(new List<AnimatedTexture>(2));
             }
 
             m_lanmtexGardenNamesLocked = new List<List<AnimatedTexture>>(5);
             for (int i = 0; i < 5; i++)
             {
-                List<AnimatedTexture> lanmtex = new List<AnimatedTexture>(2);
-                m_lanmtexGardenNamesLocked.Add(lanmtex);
+                m_lanmtexGardenNamesLocked.Add(new List<AnimatedTexture>(2));
             }
 
             m_lanmtexLock = new AnimatedTexture();

@@ -187,8 +187,7 @@ namespace BumbleGame
 
             for (int counterIndex = 0; counterIndex < 4; counterIndex++)
             {
-                AnimatedTexture temp = new AnimatedTexture();
-                StreakComboCounters.Add(temp);
+                StreakComboCounters.Add(new AnimatedTexture());
             }
 
             ComboCounterTimer = new GameTimer();

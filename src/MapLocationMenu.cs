@@ -170,8 +170,7 @@ namespace BumbleGame
                             //let's get a little fancy here and ignore that padding formatting.
                             colLevel = TownBackground.g_colorLocked;
 
-                            Vector2 vLockVec = new Vector2(vOrigin.X - 2.0f, vOrigin.Y + 21.0f);
-                            m_lanmtexLockedIcon.SpritePosition = vLockVec;
+                            m_lanmtexLockedIcon.SpritePosition = new Vector2(vOrigin.X - 2.0f, vOrigin.Y + 21.0f);
                             m_lanmtexLockedIcon.DrawFrame(batch);
                         }
                     }
@@ -181,8 +180,7 @@ namespace BumbleGame
                     }
 
                     //draw the level name
-                    Vector2 levelNameVec = Vector2.Zero;
-                    batch.DrawString(TownBackground.arialBlack, sLevelName, vOrigin, colLevel, 0, levelNameVec,
+                    batch.DrawString(TownBackground.arialBlack, sLevelName, vOrigin, colLevel, 0, Vector2.Zero,
                         fScale, SpriteEffects.None, 0);
 
                     vOrigin.Y += fLevelMoveDown; //padding

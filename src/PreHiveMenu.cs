@@ -29,8 +29,7 @@ namespace BumbleGame
                 m_lanmtexCycleBG.Add(new AnimatedTexture());
                 m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_home", 1, 1, 1, 0, 0, false);
 
-                Vector2 vPos = new Vector2(640f, 360f);
-                m_lanmtexCycleBG[i].SpritePosition = vPos; //we want this centered
+                m_lanmtexCycleBG[i].SpritePosition = new Vector2(640f, 360f); //we want this centered
             }
 
             ShakeTimer = new GameTimer();

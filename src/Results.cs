@@ -536,8 +536,7 @@ namespace BumbleGame
                     if (nFlowerPopSteps < 0)
                     {
                         nFlowerPopSteps = nFlowerPopStepsPerm;
-                        int add = 100 / (count / nFlowerPopStepsPerm);
-                        nFlowerPopPitch += add;
+                        nFlowerPopPitch += 100 / (count / nFlowerPopStepsPerm);
                         if (nFlowerPopPitch > 100)
                             nFlowerPopPitch = 100;
 
@@ -663,8 +662,7 @@ namespace BumbleGame
 				ribbonText = string.Format("${0}", fRibbonDollars.ToString("N"));
 				batch.DrawString(TownBackground.arialBlack, ribbonText, new Vector2(RibbonCoinsBlue.SpritePosition.X + 10, RibbonCoinsBlue.SpritePosition.Y - 25), ribbonTextColor);
 				
-                string temp = string.Format("${0}", ((float)nDisplayCoins / 100f).ToString("N"));
-				batch.DrawString(TownBackground.arialBlackBig, temp, levelCoinsVec, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0f);
+                batch.DrawString(TownBackground.arialBlackBig, string.Format("${0}", (nDisplayCoins / 100f).ToString("N")), levelCoinsVec, Color.White, 0, Vector2.Zero, 1, SpriteEffects.None, 0f);
 
                 if (nDisplayCoins >= nLevelCoins && isNewMostCoins)
                 {

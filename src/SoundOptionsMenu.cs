@@ -113,9 +113,7 @@ namespace BumbleGame
 
                 if (m_nMenuSelection == 0) colCurrent = colorSelected;
 
-                string strTemp = string.Format("  music volume", m_nMusicVolume);
-
-                batch.DrawString(TownBackground.arialBlack, strTemp, vMenuItemPos, colCurrent);
+                batch.DrawString(TownBackground.arialBlack, string.Format("  music volume", m_nMusicVolume), vMenuItemPos, colCurrent);
 
                 vMenuItemPos.Y += 100;
 
@@ -123,9 +121,7 @@ namespace BumbleGame
 
                 if (m_nMenuSelection == 1) colCurrent = colorSelected;
 
-                string strTemp1 = string.Format("sound fx volume", m_nSFXVolume);
-
-                batch.DrawString(TownBackground.arialBlack, strTemp1, vMenuItemPos, colCurrent);
+                batch.DrawString(TownBackground.arialBlack, string.Format("sound fx volume", m_nSFXVolume), vMenuItemPos, colCurrent);
 
                 vMenuItemPos.Y += 100;
 

@@ -928,31 +928,27 @@ namespace BumbleGame
             // Draw the flowers
             foreach (AnimatedTexture g1FlowerTexture in garden1FlowersList)
             {
-                AnimatedTexture texture = g1FlowerTexture;
-                texture.DrawFrame(batch);
+                g1FlowerTexture.DrawFrame(batch);
             }
             if (!MapLocations[1].bGardenLocked)
             {
                 foreach (AnimatedTexture g2FlowerTexture in garden2FlowersList)
                 {
-                    AnimatedTexture texture = g2FlowerTexture;
-                    texture.DrawFrame(batch);
+                    g2FlowerTexture.DrawFrame(batch);
                 }
             }
             if (!MapLocations[2].bGardenLocked)
             {
                 foreach (AnimatedTexture g3FlowerTexture in garden3FlowersList)
                 {
-                    AnimatedTexture texture = g3FlowerTexture;
-                    texture.DrawFrame(batch);
+                    g3FlowerTexture.DrawFrame(batch);
                 }
             }
             if (!MapLocations[3].bGardenLocked)
             {
                 foreach (AnimatedTexture g4FlowerTexture in garden4FlowersList)
                 {
-                    AnimatedTexture texture = g4FlowerTexture;
-                    texture.DrawFrame(batch);
+                    g4FlowerTexture.DrawFrame(batch);
                 }
             }
 
@@ -962,8 +958,7 @@ namespace BumbleGame
             {
                 foreach (AnimatedTexture g5FlowerTexture in garden5FlowersList)
                 {
-                    AnimatedTexture texture = g5FlowerTexture;
-                    texture.DrawFrame(batch);
+                    g5FlowerTexture.DrawFrame(batch);
                 }
             }
 
