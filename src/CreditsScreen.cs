@@ -33,18 +33,18 @@ namespace BumbleGame
         {
             //size cycling background list
 
-            m_lanmtexCycleBG = new List<AnimatedTexture>(2);
+            m_lanmtexCycleBG = new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles);
 
-            for (int nItr = 0; nItr < 2; nItr++)
+            for (int nItr = 0; nItr < (int)TownBackground.EDayCycle.eNumDayCycles; nItr++)
             {
                 //add and initialize the uninitialize selected blank space background
                 m_lanmtexCycleBG.Add(new AnimatedTexture());
 
-                if (nItr == 0)
+                if (nItr == (int)TownBackground.EDayCycle.eDay)
                 {
                     m_lanmtexCycleBG[nItr].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_credits", 1, 1, 1, 0, 0, false);
                 }
-                else if (nItr == 1)
+                else if (nItr == (int)TownBackground.EDayCycle.eNight)
                 {
                     m_lanmtexCycleBG[nItr].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_credits", 1, 1, 1, 0, 0, false);
                 }

@@ -223,7 +223,7 @@ namespace BumbleGame
 
         public void LoadDressUpMenu(GraphicsDeviceManager graphics, ContentManager content, Viewport viewport)
         {
-            m_lanmtexCycleBG = new List<AnimatedTexture>(2);
+            m_lanmtexCycleBG = new List<AnimatedTexture>((int)EDayCycle.eNumDayCycles);
             //A Button image
             A_ButtonImage = new AnimatedTexture();
             A_ButtonImage.Load(graphics.GraphicsDevice, content, "Images/menu/townmap_dressup_buttons", 1, 4, 1, 0, 3, false);
@@ -239,15 +239,15 @@ namespace BumbleGame
             newNotify.Load(graphics.GraphicsDevice, content, "Images/NewNotify", 1, 1, 1, 0, 0, false);
             newNotify.SpritePosition = new Vector2(495, 365);
 
-            for (int i = 0; i < 2; ++i)
+            for (int i = 0; i < (int)EDayCycle.eNumDayCycles; ++i)
             {
                 m_lanmtexCycleBG.Add(new AnimatedTexture());
 
-                if (i == 0) // 0 == EDayCycle.eDay
+                if (i == (int)EDayCycle.eDay)
                 {
                     m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_dressup", 1, 1, 1, 0, 0, false);
                 }
-                else if (i == 1) // 1 == EDayCycle.eNight
+                else if (i == (int)EDayCycle.eNight)
                 {
                     m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_dressup", 1, 1, 1, 0, 0, false);
                 }
@@ -279,7 +279,7 @@ namespace BumbleGame
                 DressUpRuleLevelComplete LevelRule = new DressUpRuleLevelComplete();
                 LevelRule.eMapLocation = EMapLocations.eAmy;
                 LevelRule.nDayCycle = ((int)EDayCycle.eDay);
-                LevelRule.nMapLevel = 0;
+                LevelRule.nMapLevel = (int)GameLevels.ELevels.eEasy;
 
                 m_DressUpItems[(int)EDressUpItems.eItem1].m_Rules.Add(LevelRule);
             }
@@ -301,7 +301,7 @@ namespace BumbleGame
                 DressUpRuleLevelComplete LevelRule = new DressUpRuleLevelComplete();
                 LevelRule.eMapLocation = EMapLocations.eAmy;
                 LevelRule.nDayCycle = ((int)EDayCycle.eDay);
-                LevelRule.nMapLevel = 2;
+                LevelRule.nMapLevel = (int)GameLevels.ELevels.eHard;
 
                 m_DressUpItems[(int)EDressUpItems.eItem2].m_Rules.Add(LevelRule);
             }
@@ -323,7 +323,7 @@ namespace BumbleGame
                 DressUpRuleLevelComplete LevelRule = new DressUpRuleLevelComplete();
                 LevelRule.eMapLocation = EMapLocations.eGreg;
                 LevelRule.nDayCycle = ((int)EDayCycle.eDay);
-                LevelRule.nMapLevel = 2;
+                LevelRule.nMapLevel = (int)GameLevels.ELevels.eHard;
 
                 m_DressUpItems[(int)EDressUpItems.eItem3].m_Rules.Add(LevelRule);
             }
@@ -345,7 +345,7 @@ namespace BumbleGame
                 DressUpRuleLevelComplete LevelRule = new DressUpRuleLevelComplete();
                 LevelRule.eMapLocation = EMapLocations.eBrent;
                 LevelRule.nDayCycle = ((int)EDayCycle.eDay);
-                LevelRule.nMapLevel = 2;
+                LevelRule.nMapLevel = (int)GameLevels.ELevels.eHard;
 
                 m_DressUpItems[(int)EDressUpItems.eItem4].m_Rules.Add(LevelRule);
             }
@@ -367,7 +367,7 @@ namespace BumbleGame
                 DressUpRuleLevelComplete LevelRule = new DressUpRuleLevelComplete();
                 LevelRule.eMapLocation = EMapLocations.eBob;
                 LevelRule.nDayCycle = ((int)EDayCycle.eDay);
-                LevelRule.nMapLevel = 2;
+                LevelRule.nMapLevel = (int)GameLevels.ELevels.eHard;
 
                 m_DressUpItems[(int)EDressUpItems.eItem5].m_Rules.Add(LevelRule);
             }
@@ -389,7 +389,7 @@ namespace BumbleGame
                 DressUpRuleLevelComplete LevelRule = new DressUpRuleLevelComplete();
                 LevelRule.eMapLocation = EMapLocations.eAndrea;
                 LevelRule.nDayCycle = ((int)EDayCycle.eDay);
-                LevelRule.nMapLevel = 2;
+                LevelRule.nMapLevel = (int)GameLevels.ELevels.eHard;
 
                 m_DressUpItems[(int)EDressUpItems.eItem6].m_Rules.Add(LevelRule);
             }
@@ -977,13 +977,13 @@ namespace BumbleGame
             }
             else
             {
-                m_nMenuSelection = 24;         //last item on list
+                m_nMenuSelection = (int)EDressUpItems.eItem25;         //last item on list
             }
         }
 
         public void HandleRight()
         {
-            if (m_nMenuSelection < 24)         //last item on list
+            if (m_nMenuSelection < (int)EDressUpItems.eItem25)         //last item on list
             {
                 m_nMenuSelection++;
             }

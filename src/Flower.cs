@@ -411,7 +411,7 @@ namespace BumbleGame
                             pollenCloudColor = 0;
                             totalFlowers.blue++;
                             if(TownBackground.nRainbowProgress == 4) TownBackground.nRainbowProgress = 5;
-                            else if(TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            else if(TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Blue;
                         }
@@ -419,8 +419,8 @@ namespace BumbleGame
                         {
                             pollenCloudColor = 3;
                             totalFlowers.purple++;
-                            if (TownBackground.nRainbowProgress == 5) TownBackground.nRainbowProgress = 6;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            if (TownBackground.nRainbowProgress == 5) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete;
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Purple;
                         }
@@ -429,7 +429,7 @@ namespace BumbleGame
                             pollenCloudColor = 4;
                             totalFlowers.green++;
                             if (TownBackground.nRainbowProgress == 3) TownBackground.nRainbowProgress = 4;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Green;
                         }                        
@@ -442,8 +442,8 @@ namespace BumbleGame
                         {
                             pollenCloudColor = 3;
                             totalFlowers.purple++;
-                            if (TownBackground.nRainbowProgress == 5) TownBackground.nRainbowProgress = 6;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            if (TownBackground.nRainbowProgress == 5) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete;
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Purple;
                         }
@@ -452,7 +452,7 @@ namespace BumbleGame
                             pollenCloudColor = 1;
                             totalFlowers.red++;
                             if (TownBackground.nRainbowProgress == 0) TownBackground.nRainbowProgress = 1;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Red;
                         }
@@ -461,7 +461,7 @@ namespace BumbleGame
                             pollenCloudColor = 5;
                             totalFlowers.orange++;
                             if (TownBackground.nRainbowProgress == 1) TownBackground.nRainbowProgress = 2;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Orange;
                         }                        
@@ -475,7 +475,7 @@ namespace BumbleGame
                             pollenCloudColor = 4;
                             totalFlowers.green++;
                             if (TownBackground.nRainbowProgress == 3) TownBackground.nRainbowProgress = 4;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Green;
                         }
@@ -484,7 +484,7 @@ namespace BumbleGame
                             pollenCloudColor = 5;
                             totalFlowers.orange++;
                             if (TownBackground.nRainbowProgress == 1) TownBackground.nRainbowProgress = 2;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Orange;
                         }
@@ -493,7 +493,7 @@ namespace BumbleGame
                             pollenCloudColor = 2;
                             totalFlowers.yellow++;
                             if (TownBackground.nRainbowProgress == 2) TownBackground.nRainbowProgress = 3;
-                            else if (TownBackground.nRainbowProgress == 6) TownBackground.nRainbowProgress = 6; //already done; don't reset
+                            else if (TownBackground.nRainbowProgress == TownBackground.EMaxRainbowProgress.Complete) TownBackground.nRainbowProgress = TownBackground.EMaxRainbowProgress.Complete; //already done; don't reset
                             else TownBackground.nRainbowProgress = 0;
                             PoofColor = Color.Yellow;
                         }                        

@@ -1178,7 +1178,7 @@ namespace BumbleGame
                     bIsDressUpItemEquipped = false;
 
                     nIndexOfEquippedDressUpItem = 0;
-                    for (int i = 0; i < 25; i++)
+                    for (int i = 0; i < (int)DressUpMenu.EDressUpItems.eNumItems; i++)
                     {
                         if (TownMapScreen.m_DressUpMenu.m_DressUpItems[i].m_bEquipped)
                         {

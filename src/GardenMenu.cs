@@ -29,25 +29,25 @@ namespace BumbleGame
         public void LoadGardenMenu(GraphicsDeviceManager graphics, ContentManager content, Viewport viewport)
         {
             //Fill up day and night lists of 2
-            m_lanmtexCycleGardenButtons = new List<AnimatedTexture>(2);
+            m_lanmtexCycleGardenButtons = new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles);
 
             //one list of day and night for each of the 5 gardens
-            m_lanmtexGardenNames = new  List<List<AnimatedTexture>>(5);
-            for (int i = 0; i < 5; i++)
+            m_lanmtexGardenNames = new  List<List<AnimatedTexture>>((int)EMapLocations.eNumMapLocations);
+            for (int i = 0; i < (int)EMapLocations.eNumMapLocations; i++)
             {
-                m_lanmtexGardenNames.Add(new List<AnimatedTexture>(2));
+                m_lanmtexGardenNames.Add(new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles));
             }
 
-            m_lanmtexGardenNamesLocked = new List<List<AnimatedTexture>>(5);
-            for (int i = 0; i < 5; i++)
+            m_lanmtexGardenNamesLocked = new List<List<AnimatedTexture>>((int)EMapLocations.eNumMapLocations);
+            for (int i = 0; i < (int)EMapLocations.eNumMapLocations; i++)
             {
-                m_lanmtexGardenNamesLocked.Add(new List<AnimatedTexture>(2));
+                m_lanmtexGardenNamesLocked.Add(new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles));
             }
 
             m_lanmtexLock = new AnimatedTexture();
             m_lanmtexLock.Load(graphics.GraphicsDevice, content, "Images/menu/icon_lock", 1, 1, 1, 0, 0, false);
 
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < (int)TownBackground.EDayCycle.eNumDayCycles; i++)
             {
                 m_lanmtexCycleGardenButtons.Add(new AnimatedTexture());
                 foreach (List<AnimatedTexture> gardenName in m_lanmtexGardenNames)
@@ -60,11 +60,11 @@ namespace BumbleGame
                     gardenNameLocked.Add(new AnimatedTexture());
                 }
 
-                if (i == 0)
+                if (i == (int)TownBackground.EDayCycle.eDay)
                 {
                     m_lanmtexCycleGardenButtons[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_dayAopen", 1, 1, 1, 0, 0, false);
                 }
-                else if (i == 1)
+                else if (i == (int)TownBackground.EDayCycle.eNight)
                 {
                     m_lanmtexCycleGardenButtons[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_nightAopen", 1, 1, 1, 0, 0, false);
 
@@ -162,7 +162,7 @@ namespace BumbleGame
 
         public void SetMenuBackgroundPosition(Vector2 vPos)
         {
-            for( int i = 0; i < 2; i++)
+            for( int i = 0; i < (int)TownBackground.EDayCycle.eNumDayCycles; i++)
             {
                 m_lanmtexCycleGardenButtons[i].SpritePosition.X = vPos.X + 114.0f; //ok to be hardcoded
                 m_lanmtexCycleGardenButtons[i].SpritePosition.Y = vPos.Y + 61.0f; //ok to be hardcoded

@@ -32,9 +32,9 @@ namespace BumbleGame
         {
             m_nMenuSelection = 0;
 
-            m_lanmtexCycleBG = new List<AnimatedTexture>(2);
+            m_lanmtexCycleBG = new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles);
 
-            for( int i=0;i<2;i++)
+            for( int i=0;i<(int)TownBackground.EDayCycle.eNumDayCycles;i++)
             {
                 m_lanmtexCycleBG.Add( new AnimatedTexture());
 
@@ -43,11 +43,11 @@ namespace BumbleGame
                 newNotify.Load(graphics.GraphicsDevice, content, "Images/NewNotify", 1, 1, 1, 0, 0, false);
                 newNotify.SpritePosition = new Vector2(700, 380);
 
-                if( i== 0)  //day
+                if( i == (int)TownBackground.EDayCycle.eDay)  //day
                 {
                     m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_options", 1, 1, 1, 0, 0, false);
                 }
-                else if( i == 1) //night
+                else if( i == (int)TownBackground.EDayCycle.eNight) //night
                 {
                     m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_options", 1, 1, 1, 0, 0, false);
                 }

@@ -30,8 +30,8 @@ namespace BumbleGame
             bBossLocked = false; //not needed, backup
 
             //create new list of levels
-            CycleLevels = new List<List<MapLevel>>(2); //0-day, 1-night
-            for(int i = 0; i < 2; i++)
+            CycleLevels = new List<List<MapLevel>>((int)EMapCycleType.eNumberOfMapCycleTypes); //0-day, 1-night
+            for(int i = 0; i < (int)EMapCycleType.eNumberOfMapCycleTypes; i++)
             {
                 CycleLevels.Add(new List<MapLevel>(MapLocation.knNumMapLevels));
                 for (int j = 0; j < MapLocation.knNumMapLevels; j++)

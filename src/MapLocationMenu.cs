@@ -58,7 +58,7 @@ namespace BumbleGame
 
         public void LoadMapLocationMenu(GraphicsDeviceManager graphics, ContentManager content, Viewport viewport)
         {
-            m_lanmtexCycleBG = new List<AnimatedTexture>(2);
+            m_lanmtexCycleBG = new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles);
 
             m_lanmtexLockedIcon = new AnimatedTexture();
             m_lanmtexWhiteRibbon = new AnimatedTexture();
@@ -73,14 +73,14 @@ namespace BumbleGame
             m_lanmtexRedRibbon.SpriteScale = 0.7f;
             m_lanmtexBlueRibbon.SpriteScale = 0.7f;
 
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < (int)TownBackground.EDayCycle.eNumDayCycles; i++)
             {
                 m_lanmtexCycleBG.Add(new AnimatedTexture());
-                if (i == 0)
+                if (i == (int)TownBackground.EDayCycle.eDay)
                 {
                     m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_daymenu", 1, 1, 1, 0, 0, false);
                 }
-                else if( i == 1)
+                else if( i == (int)TownBackground.EDayCycle.eNight)
                 {
                     m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_nightmenu", 1, 1, 1, 0, 0, false);
                 }
@@ -95,7 +95,7 @@ namespace BumbleGame
 
             if (TownBackground.arialBlack != null)
             {
-                Color col = ((int)TownBackground.DayCycle == 0) ? TownBackground.g_colorUnlockedDay : TownBackground.g_colorUnlockedNight;
+                Color col = (TownBackground.DayCycle == TownBackground.EDayCycle.eDay) ? TownBackground.g_colorUnlockedDay : TownBackground.g_colorUnlockedNight;
                 Vector2 vOrigin = new Vector2(
                     m_lanmtexCycleBG[nCycle].SpritePosition.X - 140.0f,
                     m_lanmtexCycleBG[nCycle].SpritePosition.Y - 50.0f);
@@ -128,12 +128,12 @@ namespace BumbleGame
                     }
                                     
                     //actual coins earned here
-                    if (nCurLevel < 3)
+                    if (nCurLevel < (int)EMapLevels.eBOSS)
                     {
                         if (!TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].bLevelLocked)
                         {
                             colLevel = (m_nMenuSelection == nCurLevel) ?
-                                ((int)TownBackground.DayCycle == 0) ? TownBackground.g_colorHighlightedDay : TownBackground.g_colorHighlightedNight
+                                (TownBackground.DayCycle == TownBackground.EDayCycle.eDay) ? TownBackground.g_colorHighlightedDay : TownBackground.g_colorHighlightedNight
                                 : col;
                             float fCoins = TownBackground.m_curMapLocation.CycleLevels[nCycle][nCurLevel].fHiScoreCoins / 100.0f;
                             String sCoins = String.Format("${0}", fCoins.ToString("N"));
@@ -225,7 +225,7 @@ namespace BumbleGame
 
         public void SetMenuBackgroundPosition(Vector2 vPos)
         {
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < (int)TownBackground.EDayCycle.eNumDayCycles; i++)
             {
                 m_lanmtexCycleBG[i].SpritePosition = vPos;
             }

@@ -22,9 +22,9 @@ namespace BumbleGame
 
         public void LoadPreHiveMenu(GraphicsDeviceManager graphics, ContentManager content, Viewport viewport)
         {
-            m_lanmtexCycleBG = new List<AnimatedTexture>(2);
+            m_lanmtexCycleBG = new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles);
 
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < (int)TownBackground.EDayCycle.eNumDayCycles; i++)
             {
                 m_lanmtexCycleBG.Add(new AnimatedTexture());
                 m_lanmtexCycleBG[i].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_home", 1, 1, 1, 0, 0, false);

@@ -47,7 +47,7 @@ namespace BumbleGame
         public void LoadSoundOptionsMenu(GraphicsDeviceManager graphics, ContentManager content, Viewport viewport)
         {
             //size cycling background list
-            m_lanmtexCycleBG = new List<AnimatedTexture>(2);
+            m_lanmtexCycleBG = new List<AnimatedTexture>((int)TownBackground.EDayCycle.eNumDayCycles);
 
             m_nMenuSelection = 0;
 
@@ -59,7 +59,7 @@ namespace BumbleGame
 
             fSliderIncrement = 19.25f;
 
-            for (int nItr = 0; nItr < 2; nItr++)
+            for (int nItr = 0; nItr < (int)TownBackground.EDayCycle.eNumDayCycles; nItr++)
             {
                 //add and initialize the uninitialize selected blank space background
                 m_lanmtexCycleBG.Add(new AnimatedTexture());
@@ -67,11 +67,11 @@ namespace BumbleGame
                 texMusicSlider = new AnimatedTexture();
                 texFXSlider = new AnimatedTexture();
 
-                if (nItr == 0)
+                if (nItr == (int)TownBackground.EDayCycle.eDay)
                 {
                     m_lanmtexCycleBG[nItr].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_audio", 1, 1, 1, 0, 0, false);
                 }
-                else if (nItr == 1)
+                else if (nItr == (int)TownBackground.EDayCycle.eNight)
                 { 
                     m_lanmtexCycleBG[nItr].Load(graphics.GraphicsDevice, content, "Images/menu/townmap_audio", 1, 1, 1, 0, 0, false);
                 }

@@ -159,7 +159,7 @@ namespace BumbleGame
             townMapBackground.SpritePosition = new Vector2(viewport.Width / 2, viewport.Height / 2);
 
             // Day - Night button
-            DayNightButtonTex = new List<AnimatedTexture>(2);
+            DayNightButtonTex = new List<AnimatedTexture>((int)EDayCycle.eNumDayCycles);
             AnimatedTexture aDayNightTex = new AnimatedTexture();
             aDayNightTex = new AnimatedTexture();
             aDayNightTex.Load(graphics.GraphicsDevice, content, "Images/menu/townmap_daytime", 1, 1, 1, 0, 0, false);
@@ -174,7 +174,7 @@ namespace BumbleGame
             DayNightButtonPos = new Vector2(162, 125);
 
             // Ribbon Counter
-            RibbonCounterTex = new List<AnimatedTexture>(2);
+            RibbonCounterTex = new List<AnimatedTexture>((int)EDayCycle.eNumDayCycles);
             aDayNightTex = new AnimatedTexture();
             aDayNightTex.Load(graphics.GraphicsDevice, content, "Images/menu/townmap_dayribbons", 1, 1, 1, 0, 0, false);
             aDayNightTex.SpritePosition = new Vector2(945, 93);
@@ -514,8 +514,8 @@ namespace BumbleGame
             }
             #endregion garden5 stuff
 
-            gardenFlowerRotations = new List<List<float>>(5);
-            for (i = 0; i < 5; ++i)
+            gardenFlowerRotations = new List<List<float>>((int)EMapLocations.eNumMapLocations);
+            for (i = 0; i < (int)EMapLocations.eNumMapLocations; ++i)
             {
                 int nListSize;
                 float fRotationSize = 0.01f;
@@ -544,7 +544,7 @@ namespace BumbleGame
             newNotify.SpritePosition = new Vector2(705, 290);
 
             // Map Locations
-            MapLocations = new List<MapLocation>(5);
+            MapLocations = new List<MapLocation>((int)EMapLocations.eNumMapLocations);
 
             // Garden 1
             MapLocations.Add(new MapLocation());
@@ -848,7 +848,7 @@ namespace BumbleGame
                     }
                     else
                     {
-                        for (int i = 0; i < 5; ++i)
+                        for (int i = 0; i < (int)EMapLocations.eNumMapLocations; ++i)
                         {
                             if (MapLocations[i].CollisionBox.Contains((int)bumblepig.spritePosition.X, (int)bumblepig.spritePosition.Y))
                             {
@@ -1247,7 +1247,7 @@ namespace BumbleGame
             saveData.eDressUpItemsStatus = new List<DressUpMenu.DressUpItem.EItemStatus>();
             saveData.bDressUpItemsEquipped = new List<bool>();
             saveData.bDressUpItemsNew = new List<bool>();
-            for (int i = 0; i < 25; ++i)
+            for (int i = 0; i < (int)DressUpMenu.EDressUpItems.eNumItems; ++i)
             {
                 saveData.eDressUpItemsStatus.Add(m_DressUpMenu.m_DressUpItems[i].m_eItemStatus);
                 saveData.bDressUpItemsEquipped.Add(m_DressUpMenu.m_DressUpItems[i].m_bEquipped);
@@ -1289,21 +1289,21 @@ namespace BumbleGame
 
             if (saveData.eDressUpItemsStatus != null)
             {
-                for (int i = 0; i < 25; ++i)
+                for (int i = 0; i < (int)DressUpMenu.EDressUpItems.eNumItems; ++i)
                 {
                     m_DressUpMenu.m_DressUpItems[i].m_eItemStatus = saveData.eDressUpItemsStatus[i];
                 }
             }
             if (saveData.bDressUpItemsEquipped != null)
             {
-                for (int i = 0; i < 25; ++i)
+                for (int i = 0; i < (int)DressUpMenu.EDressUpItems.eNumItems; ++i)
                 {
                     m_DressUpMenu.m_DressUpItems[i].m_bEquipped = saveData.bDressUpItemsEquipped[i];
                 }
             }
             if (saveData.bDressUpItemsNew != null)
             {
-                for (int i = 0; i < 25; ++i)
+                for (int i = 0; i < (int)DressUpMenu.EDressUpItems.eNumItems; ++i)
                 {
                     m_DressUpMenu.m_DressUpItems[i].isNew = saveData.bDressUpItemsNew[i];
                 }
@@ -1404,7 +1404,7 @@ namespace BumbleGame
             nRedRibbonCount = 0;
             nBlueRibbonCount = 0;
 
-            for (int i = 0; i < 5; ++i)
+            for (int i = 0; i < (int)EMapLocations.eNumMapLocations; ++i)
             {
                 for (int j = 0; j < (int)MapLocation.EMapCycleType.eNumberOfMapCycleTypes; ++j)
                 {
@@ -1430,7 +1430,7 @@ namespace BumbleGame
 
         public void CheckDressUpItemRules()
         {
-            for (int m = 0; m < 25; ++m)
+            for (int m = 0; m < (int)DressUpMenu.EDressUpItems.eNumItems; ++m)
             {
                 DressUpMenu.DressUpItem aDressUpItem = m_DressUpMenu.m_DressUpItems[m];
                 if (aDressUpItem.m_eItemStatus == DressUpMenu.DressUpItem.EItemStatus.eLocked)
@@ -1583,7 +1583,7 @@ namespace BumbleGame
                                     break;
                                 case DressUpMenu.DressUpItemRuleBase.ERuleTypes.ePollenateRainbow:
                                     DressUpMenu.DressUpRulePollenateRainbow ruleRainbow = (DressUpMenu.DressUpRulePollenateRainbow)rule;
-                                    if (nRainbowProgress < 6)
+                                    if (nRainbowProgress < EMaxRainbowProgress.Complete)
                                     {
                                         bUnlockItem = false;
                                     }
