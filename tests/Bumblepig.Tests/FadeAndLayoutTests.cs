@@ -62,7 +62,7 @@ namespace BumbleGame.Tests
             .SelectMany(g => Enumerable.Range(1, 3).SelectMany(l => new[] { $"bumblepig_{g}-{l}.txt", $"bumblepig_{g}-{l}_night.txt" }))
             .Append("bumblepig_level_01d.txt").ToArray();
 
-        /// <summary>Issue 7: each layout the game names is where it reads it, ends with the boss row ('?'),
+        /// <summary>Each layout the game names is where it reads it, ends with the boss row ('?'),
         /// and holds only what Level1.updateLayout places (never 'h', the ladybug, which has no texture).</summary>
         [Fact]
         public void EveryLevelLayoutTheGameNamesLoadsAndHoldsOnlyPlaceableThings()
