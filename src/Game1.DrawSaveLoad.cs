@@ -92,7 +92,7 @@ namespace BumbleGame
 
                         graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
 
-                        int j2 = 0;
+                        int lightTexIndex = 0;
                         for (int j = 0; j < TestLevel.BugList.Count; j++)
                         {
                             if ((TestLevel.BugList[j].isFireFly) && (TestLevel.BugList[j].fireflyButt.SpritePosition != Vector2.Zero))
@@ -107,8 +107,8 @@ namespace BumbleGame
                                 sprite.End();
 
                                 graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                                texturedRenderedToList[j2] = renderTargetList[i];
-                                j2++;
+                                texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                                lightTexIndex++;
                                 i++;
                                 graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
                             }
@@ -123,8 +123,8 @@ namespace BumbleGame
 
                         sprite.End();
                         graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                        texturedRenderedToList[j2] = renderTargetList[i];
-                        j2++;
+                        texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                        lightTexIndex++;
                         i++;
                         graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
 
@@ -164,7 +164,7 @@ namespace BumbleGame
                             //pass 3 - Add the light orb glow to light the objects in the texture2d
                             sprite2.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, mask);
 
-                            j2 = 0;
+                            lightTexIndex = 0;
                             for (int j = 0; j < TestLevel.BugList.Count; j++)
                             {
                                 if ((TestLevel.BugList[j].isFireFly) && (TestLevel.BugList[j].fireflyButt.SpritePosition != Vector2.Zero))
@@ -173,16 +173,16 @@ namespace BumbleGame
                                     postBugVec.Y = TestLevel.BugList[j].fireflyButt.SpritePosition.Y - 100;
 
 
-                                    sprite2.Draw(texturedRenderedToList[j2], postBugVec, postBugRec, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                                    j2++;
+                                    sprite2.Draw(texturedRenderedToList[lightTexIndex], postBugVec, postBugRec, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                                    lightTexIndex++;
                                 }
                             }
 
                             PigVecOne.X = Bumblepig.spritePosition.X - 100;
                             PigVecOne.Y = Bumblepig.spritePosition.Y - 100;
 
-                            sprite2.Draw(texturedRenderedToList[j2], PigVecOne, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                            j2++;
+                            sprite2.Draw(texturedRenderedToList[lightTexIndex], PigVecOne, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                            lightTexIndex++;
 
                             sprite2.End();
                             gSaturate = 255;
@@ -323,7 +323,7 @@ namespace BumbleGame
 
                     sprite.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
                     #endregion
-                    int j2 = 0;
+                    int lightTexIndex = 0;
 
                     #region Pig
                     TownRecPig.X = (int)menuPig.spritePosition.X - 100;
@@ -335,8 +335,8 @@ namespace BumbleGame
                     #endregion
 
                     graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                    texturedRenderedToList[j2] = renderTargetList[i];
-                    j2++;
+                    texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                    lightTexIndex++;
                     i++;
 
                     graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
@@ -351,8 +351,8 @@ namespace BumbleGame
                     #endregion
 
                     graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                    texturedRenderedToList[j2] = renderTargetList[i];
-                    j2++;
+                    texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                    lightTexIndex++;
                     i++;
 
                     graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
@@ -367,8 +367,8 @@ namespace BumbleGame
                         sprite.End();
 
                         graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                        texturedRenderedToList[j2] = renderTargetList[i];
-                        j2++;
+                        texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                        lightTexIndex++;
                         i++;
                         graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
                     }
@@ -382,8 +382,8 @@ namespace BumbleGame
                         sprite.End();
 
                         graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                        texturedRenderedToList[j2] = renderTargetList[i];
-                        j2++;
+                        texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                        lightTexIndex++;
                         i++;
                         graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
                     }
@@ -397,8 +397,8 @@ namespace BumbleGame
                         sprite.End();
 
                         graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                        texturedRenderedToList[j2] = renderTargetList[i];
-                        j2++;
+                        texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                        lightTexIndex++;
                         i++;
                         graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
                     }
@@ -412,8 +412,8 @@ namespace BumbleGame
                         sprite.End();
 
                         graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                        texturedRenderedToList[j2] = renderTargetList[i];
-                        j2++;
+                        texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                        lightTexIndex++;
                         i++;
                         graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
                     }
@@ -427,8 +427,8 @@ namespace BumbleGame
                         sprite.End();
 
                         graphics.GraphicsDevice.SetRenderTarget(voidTarget);
-                        texturedRenderedToList[j2] = renderTargetList[i];
-                        j2++;
+                        texturedRenderedToList[lightTexIndex] = renderTargetList[i];
+                        lightTexIndex++;
                         i++;
                         graphics.GraphicsDevice.SetRenderTarget(renderTargetList[i]);
                     }
@@ -472,41 +472,41 @@ namespace BumbleGame
                         //pass 3 - Add the light orb glow to light the objects in the texture2d
                         sprite2.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied, null, null, null, mask);
 
-                        j2 = 0;
+                        lightTexIndex = 0;
 
                         PigVecOne.X = menuPig.spritePosition.X - 100;
                         PigVecOne.Y = menuPig.spritePosition.Y - 100;
 
-                        sprite2.Draw(texturedRenderedToList[j2], PigVecOne, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                        j2++;
+                        sprite2.Draw(texturedRenderedToList[lightTexIndex], PigVecOne, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                        lightTexIndex++;
 
-                        sprite2.Draw(texturedRenderedToList[j2], TownVecHive, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                        j2++;
+                        sprite2.Draw(texturedRenderedToList[lightTexIndex], TownVecHive, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                        lightTexIndex++;
 
                         if (!TownMapScreen.MapLocations[0].CycleLevels[1][0].bLevelLocked)
                         {
-                            sprite2.Draw(texturedRenderedToList[j2], TownVecOneB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                            j2++;
+                            sprite2.Draw(texturedRenderedToList[lightTexIndex], TownVecOneB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                            lightTexIndex++;
                         }
                         if (!TownMapScreen.MapLocations[1].bGardenLocked && !TownMapScreen.MapLocations[1].CycleLevels[1][0].bLevelLocked)
                         {
-                            sprite2.Draw(texturedRenderedToList[j2], TownVecTwoB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                            j2++;
+                            sprite2.Draw(texturedRenderedToList[lightTexIndex], TownVecTwoB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                            lightTexIndex++;
                         }
                         if (!TownMapScreen.MapLocations[2].bGardenLocked && !TownMapScreen.MapLocations[2].CycleLevels[1][0].bLevelLocked)
                         {
-                            sprite2.Draw(texturedRenderedToList[j2], TownVecThreeB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                            j2++;
+                            sprite2.Draw(texturedRenderedToList[lightTexIndex], TownVecThreeB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                            lightTexIndex++;
                         }
                         if (!TownMapScreen.MapLocations[3].bGardenLocked && !TownMapScreen.MapLocations[3].CycleLevels[1][0].bLevelLocked)
                         {
-                            sprite2.Draw(texturedRenderedToList[j2], TownVecFourB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                            j2++;
+                            sprite2.Draw(texturedRenderedToList[lightTexIndex], TownVecFourB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                            lightTexIndex++;
                         }
                         if (!TownMapScreen.MapLocations[4].bGardenLocked && !TownMapScreen.MapLocations[4].CycleLevels[1][0].bLevelLocked)
                         {
-                            sprite2.Draw(texturedRenderedToList[j2], TownVecFiveB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
-                            j2++;
+                            sprite2.Draw(texturedRenderedToList[lightTexIndex], TownVecFiveB, TownRecPigTwo, Color.White, 0f, Vector2.Zero, 1f, SpriteEffects.None, 1f);
+                            lightTexIndex++;
                         }
 
                         sprite2.End();
@@ -629,17 +629,15 @@ namespace BumbleGame
         {
             //save each character within .txt, one lane per '.'
             List<char> row = new List<char>(); //lane of objects
-            List<List<char>> space = new List<List<char>>(); //all lanes
+            List<List<char>> lanes = new List<List<char>>(); //all lanes
             
             StreamReader read = new StreamReader(path);
 
-            string line = read.ReadToEnd();
+            string fileText = read.ReadToEnd();
 
             read.Close();
 
-            char[] textCharacters = line.ToCharArray();
-
-            foreach (char c in textCharacters)
+            foreach (char c in fileText.ToCharArray())
             {
                 if(c == ' ' || c == '\r' || c == '\n' || c == '\t')
                 {
@@ -650,7 +648,7 @@ namespace BumbleGame
                     if(c == '.')
                     {
                         //end of lane
-                        space.Add(row);//adds the lane
+                        lanes.Add(row);//adds the lane
                         row = new List<char>();//New lane started
                     }
                     else
@@ -660,7 +658,7 @@ namespace BumbleGame
                 }
             }
 
-            return space;
+            return lanes;
         }
 
 

@@ -273,10 +273,8 @@ public struct tagScreenFade
         TransitionBarTargetPositions = new List<Vector2>(NumOfBars);
         for (int i = 0; i < NumOfBars; i++)
         {
-            Vector2 tempVector = new Vector2((i - 1) * 130, 0);
-            TransitionBarTargetPositions.Add(tempVector);
-            Vector2 address = TransitionBarOffScreenPos;
-            TransitionBarPositions.Add(address);
+            TransitionBarTargetPositions.Add(new Vector2((i - 1) * 130, 0));
+            TransitionBarPositions.Add(TransitionBarOffScreenPos);
 
 
         }
@@ -314,11 +312,11 @@ public struct tagScreenFade
                 Alpha = (1.0f - (FadeTimer.Remaining / FadeTimer.Duration)) * 255.0f;
                 for (int i = 0; i < TransitionBarPositions.Count; i++)
                 {
-                    Vector2 address = TransitionBarPositions[i];
-                    address.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, 10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, 10, 1.0f - (FadeTimer.Remaining / FadeTimer.Duration));
-                    if (address.X > TransitionBarTargetPositions[i].X)
-                        address.X = TransitionBarTargetPositions[i].X;
-                    TransitionBarPositions[i] = address;
+                    Vector2 barPosition = TransitionBarPositions[i];
+                    barPosition.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, 10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, 10, 1.0f - (FadeTimer.Remaining / FadeTimer.Duration));
+                    if (barPosition.X > TransitionBarTargetPositions[i].X)
+                        barPosition.X = TransitionBarTargetPositions[i].X;
+                    TransitionBarPositions[i] = barPosition;
                 }
 
                 if (gameState == GameState.Town || gameState == GameState.Game)
@@ -331,18 +329,18 @@ public struct tagScreenFade
                 Alpha = (FadeTimer.Remaining / FadeTimer.Duration) * 255.0f;
                 for (int i = 0; i < TransitionBarPositions.Count; i++)
                 {
-                    Vector2 address = TransitionBarPositions[TransitionBarPositions.Count - 1];
-                    address.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, -10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, -10, (FadeTimer.Remaining / FadeTimer.Duration));
+                    Vector2 barPosition = TransitionBarPositions[TransitionBarPositions.Count - 1];
+                    barPosition.X = MathHelper.Hermite(TransitionBarOffScreenPos.X, -10, TransitionBarTargetPositions[TransitionBarTargetPositions.Count - 1].X, -10, (FadeTimer.Remaining / FadeTimer.Duration));
 
                     if (i + 1 < NumOfBars)
                     {
                         if (TransitionBarPositions[i].X >= TransitionBarPositions[i + 1].X)
                         {
-                            TransitionBarPositions[i] = address;
+                            TransitionBarPositions[i] = barPosition;
                         }
                     }
                     else
-                        TransitionBarPositions[i] = address;
+                        TransitionBarPositions[i] = barPosition;
                 }
 				musicVolume = (1.0f - (FadeTimer.Remaining / FadeTimer.Duration)) * fMusicVolume;
             }

@@ -70,11 +70,9 @@ namespace BumbleGame
             for (int i = 0; i < 50; i++)
             {
                 //Note these will be replaced when the render texture is actually rendered to.
-                Texture2D tex = new Texture2D(graphics.GraphicsDevice, 200, 200);
-                texturedRenderedToList.Add(tex);
+                texturedRenderedToList.Add(new Texture2D(graphics.GraphicsDevice, 200, 200));
 
-                RenderTarget2D renderTargetBlah = new RenderTarget2D(graphics.GraphicsDevice, 200, 200);
-                renderTargetList.Add(renderTargetBlah);
+                renderTargetList.Add(new RenderTarget2D(graphics.GraphicsDevice, 200, 200));
             }
             TownMapScreen.LoadTownBackground(graphics, globalContent, viewport);
             menuPig.LoadPig(viewport, globalContent, graphics, new Vector2(550, 381));
