@@ -1007,7 +1007,7 @@ namespace BumbleGame
             if (IsActive)
                 UpdateInput(gameTime, ref ScreenFade);
 
-            if (gameState == GameState.Game && (TownBackground.m_curMapLocation.bBossLocked && gameLevel == 2 || gameLevel == 3) && TestLevel.endsequence == true &&
+            if (gameState == GameState.Game && (TownBackground.m_curMapLocation.bBossLocked && gameLevel == (int)EMapLevels.eLevel3 || gameLevel == (int)EMapLevels.eBOSS) && TestLevel.endsequence == true &&
                 TestLevel.endsequence != bLastEndSequenceState)
             {
                 musicCue.Stop(AudioStopOptions.AsAuthored);

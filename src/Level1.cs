@@ -408,7 +408,7 @@ namespace BumbleGame
                 if (!isBossDefeated)
                 {
                     //If I am not at night and I am at level 2 or 3 sticking to the logic of 1 backyard pollenated before entering the boss location   
-                    if (TownBackground.DayCycle != TownBackground.EDayCycle.eNight && (currentLevel == 2 || currentLevel == 3) && (TownBackground.m_curMapLocation.bBossLocked || currentLevel==3))
+                    if (TownBackground.DayCycle != TownBackground.EDayCycle.eNight && (currentLevel == (int)EMapLevels.eLevel3 || currentLevel == (int)EMapLevels.eBOSS) && (TownBackground.m_curMapLocation.bBossLocked || currentLevel == (int)EMapLevels.eBOSS))
                     {
                         isBossDefeated = false;
                     }//If I am in the backyard where I have to pollenate all
