@@ -244,6 +244,7 @@ namespace BumbleGame
             FrameRight = 0;
             FrameDown = 0;
             TotalElapsed = 0;
+            currentFrame = firstFrame;
         }
         public void Stop() //Don't use, mostly
         {
