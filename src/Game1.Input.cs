@@ -385,6 +385,7 @@ namespace BumbleGame
                         else // Stops sound cue of pollenchime when pig is offscreen or paused
                         {
                             sfxCue.Stop(AudioStopOptions.Immediate);
+                            sfxCue2.Stop(AudioStopOptions.Immediate);
                         }
 
                     }
