@@ -680,7 +680,7 @@ namespace BumbleGame
 
                         }
 
-                        TestLevel.Load(viewport, level1Content, graphics, Bumblepig, emitterLeft, emitterRight, emitterLeftConstant, emitterRightConstant, system, ref ScreenFade, BGTexture, gameLevel, isNightTime);
+                        TestLevel.Load(viewport, level1Content, graphics, Bumblepig, ref emitterLeft, ref emitterRight, ref emitterLeftConstant, ref emitterRightConstant, system, ref ScreenFade, BGTexture, gameLevel, isNightTime);
 
                         Bumblepig.life = 6;
 

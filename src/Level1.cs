@@ -160,7 +160,7 @@ namespace BumbleGame
 
         #region Initialization
 
-        public void Load(Viewport viewport, ContentManager content, GraphicsDeviceManager graphics, Bumblepig loadPig, Emitter emitterLeft, Emitter emitterRight, Emitter emitterLeftConstant, Emitter emitterRightConstant, ParticleSystem pSystem, ref tagScreenFade ScreenFade, string backgroundTexture, int level, bool isNightTime)
+        public void Load(Viewport viewport, ContentManager content, GraphicsDeviceManager graphics, Bumblepig loadPig, ref Emitter emitterLeft, ref Emitter emitterRight, ref Emitter emitterLeftConstant, ref Emitter emitterRightConstant, ParticleSystem pSystem, ref tagScreenFade ScreenFade, string backgroundTexture, int level, bool isNightTime)
         {
 
             EndSequencePigPositionTimer = new GameTimer();
