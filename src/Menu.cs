@@ -109,6 +109,7 @@ namespace BumbleGame
             transitionOut = false;
             transitionIn = true;
             PressStartGrowing = true;
+            PressStartGrowingIn = true;
         }
 
         public void UpdateMenu(float elapsed)
@@ -238,6 +239,8 @@ namespace BumbleGame
         {
             waiting = false;
             transitionOut = true;
+            PressStartTempScale = PressStartTex.SpriteScale;
+            PressStartPulseTimer.Reset();
         }
 
         public void DrawMenu(SpriteBatch batch)
